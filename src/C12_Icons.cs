@@ -101,3 +101,18 @@ public class C12_Icons : MonoBehaviour {
 	}
 
 }
+
+/// <summary>
+/// Icons of chapter 1-2, in the order of C12_Icons' fields.
+/// </summary>
+public enum C12_IconType
+{
+	Points,
+	DontKnow,
+	Hotdog,
+	Burguer,
+	Lettuce,
+	CarNotAvailable,
+	CallTow,
+	LowBattery
+}

@@ -43,3 +43,13 @@ public class C12_NicoAnimations : MonoBehaviour
     }
 
 }
+
+/// <summary>
+/// Animator states set by C12_NicoAnimations.Set.
+/// </summary>
+public enum C12_AnimationType
+{
+	Effort,
+	Walking,
+	Using
+}

@@ -125,3 +125,19 @@ public class C13_Icons : MonoBehaviour {
 
     #endregion
 }
+
+/// <summary>
+/// Icons of chapter 1-3, in the order of C13_Icons' fields.
+/// </summary>
+public enum C13_IconType
+{
+    Start,
+    Points,
+    DontKnow,
+    Hand,
+    Engine,
+    Tools,
+    Kilograms,
+    Ladder,
+    Money
+}

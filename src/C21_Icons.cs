@@ -97,3 +97,14 @@ public class C21_Icons : MonoBehaviour {
 
     #endregion
 }
+
+/// <summary>
+/// Icons of chapter 2-1, in the order of C21_Icons' fields.
+/// </summary>
+public enum C21_IconType
+{
+    Start,
+    Points,
+    DontKnow,
+    Exit
+}

@@ -101,3 +101,13 @@ public class C21_Key : MonoBehaviour
 
     #endregion
 }
+
+/// <summary>
+/// Colour of a C21_Key; the item is "SOFIA_Key" plus the colour.
+/// </summary>
+public enum C21_DoorKey
+{
+    Yellow,
+    Green,
+    Blue
+}

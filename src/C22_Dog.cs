@@ -49,3 +49,15 @@ public class C22_Dog : MonoBehaviour
         }
     }
 }
+
+/// <summary>
+/// Message shown in the dog's bubble.
+/// </summary>
+public enum DogMessageType
+{
+    OFF,
+    Up,
+    Down,
+    Mirror,
+    Reverse
+}

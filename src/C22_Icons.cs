@@ -89,3 +89,14 @@ public class C22_Icons : MonoBehaviour
         instance.Icon_DontKnow.SetActive(false);
     }
 }
+
+/// <summary>
+/// Icons of chapter 2-2, in the order of C22_Icons' fields.
+/// </summary>
+public enum C22_IconType
+{
+    White,
+    Cross,
+    Points,
+    DontKnow
+}

@@ -79,3 +79,16 @@ public class C23_Icons : MonoBehaviour
         instance.Icon_White.SetActive(false);
     }
 }
+
+/// <summary>
+/// Icons of chapter 2-3, in the order of C23_Icons' fields.
+/// </summary>
+public enum C23_IconType
+{
+    Start,
+    Points,
+    DontKnow,
+    Exit,
+    Basket,
+    White
+}

@@ -70,3 +70,14 @@ public class C31_Icons : MonoBehaviour {
 		instance.Icon_DontKnow.SetActive(false);
 	}
 }
+
+/// <summary>
+/// Icons of chapter 3-1; OK shows the DontKnow icon.
+/// </summary>
+public enum C31_IconType
+{
+	Start,
+	Points,
+	DontKnow,
+	OK
+}

@@ -60,3 +60,13 @@ public class C32_Icons : MonoBehaviour {
 	}
 
 }
+
+/// <summary>
+/// Icons of chapter 3-2, in the order of C32_Icons' fields.
+/// </summary>
+public enum C32_IconType
+{
+	Start,
+	Points,
+	DontKnow
+}

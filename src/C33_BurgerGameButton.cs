@@ -65,3 +65,13 @@ public class C33_BurgerGameButton : MonoBehaviour {
         }
     }
 }
+
+/// <summary>
+/// Look of a C33 game button; matches the sprite order 0 normal, 1 correct, 2 incorrect.
+/// </summary>
+public enum ButtonType
+{
+    Normal,
+    Correct,
+    Incorrect
+}

@@ -96,3 +96,15 @@ public class C33_Icons : MonoBehaviour
 
     #endregion
 }
+
+/// <summary>
+/// Icons of chapter 3-3, in the order of C33_Icons' fields.
+/// </summary>
+public enum C33_IconType
+{
+	Start,
+	Points,
+	DontKnow,
+	Frikiboys,
+	NoLight
+}

@@ -121,3 +121,13 @@ public class C41_Box : MonoBehaviour
         InventoryItem.OnUsed -= InventoryItem_OnUsed;
     }
 }
+
+/// <summary>
+/// Crate colour; the item name is the member name plus "Empty" or "Full".
+/// </summary>
+public enum BoxType
+{
+    QUANERIO_Blue,
+    QUANERIO_Green,
+    QUANERIO_Red
+}

@@ -101,3 +101,14 @@ public class C41_FarmerAnimation : MonoBehaviour
         animator.SetBool("isError", false);
     }
 }
+
+/// <summary>
+/// Animator states set by C41_FarmerAnimation.Set.
+/// </summary>
+public enum C41_FarmerAnimationType
+{
+    Walking,
+    Ok,
+    Error,
+    Pick
+}

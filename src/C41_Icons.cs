@@ -86,3 +86,13 @@ public class C41_Icons : MonoBehaviour
         instance.Icon_DontKnow.SetActive(false);
     }
 }
+
+/// <summary>
+/// Icons of chapter 4-1, in the order of C41_Icons' fields.
+/// </summary>
+public enum C41_IconType
+{
+    Points,
+    DontKnow,
+    Exit
+}

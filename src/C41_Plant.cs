@@ -231,3 +231,16 @@ public class C41_Plant : MonoBehaviour
         InventoryItem.OnUsed -= InventoryItem_OnUsed;
     }
 }
+
+/// <summary>
+/// Bug a plant needs; C41_Plant compares the member name with the item name.
+/// </summary>
+public enum BugType
+{
+    QUANERIO_ShyBug,
+    QUANERIO_ScaredBug,
+    QUANERIO_HappyBug,
+    QUANERIO_LazyBug,
+    QUANERIO_AngryBug,
+    QUANERIO_ProudBug
+}

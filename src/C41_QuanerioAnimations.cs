@@ -36,3 +36,12 @@ public class C41_QuanerioAnimations : MonoBehaviour
         animator.SetBool("isUsing", false);
     }
 }
+
+/// <summary>
+/// Animator states set by C41_QuanerioAnimations.Set.
+/// </summary>
+public enum C41_AnimationType
+{
+    Walking,
+    Using
+}

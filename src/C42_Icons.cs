@@ -107,3 +107,17 @@ public class C42_Icons : MonoBehaviour {
         instance.Icon_Exit.SetActive(false);
     }
 }
+
+/// <summary>
+/// Icons of chapter 4-2, in the order of C42_Icons' fields.
+/// </summary>
+public enum C42_IconType
+{
+    Points,
+    DontKnow,
+    Mission,
+    Truck,
+    Tomato,
+    Holland,
+    Exit
+}

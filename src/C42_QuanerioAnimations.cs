@@ -44,3 +44,12 @@ public class C42_QuanerioAnimations : MonoBehaviour {
         animator.SetBool("isUsing", false);
     }
 }
+
+/// <summary>
+/// Animator states set by C42_QuanerioAnimations.Set.
+/// </summary>
+public enum C42_AnimationType
+{
+    Walking,
+    Using
+}

@@ -90,3 +90,14 @@ public class C43_Icons : MonoBehaviour {
         instance.Icon_Exit.SetActive(false);
     }
 }
+
+/// <summary>
+/// Icons of chapter 4-3, in the order of C43_Icons' fields.
+/// </summary>
+public enum C43_IconType
+{
+    Points,
+    DontKnow,
+    Truck,
+    Exit
+}

@@ -46,3 +46,12 @@ public class C43_QuanerioAnimations : MonoBehaviour
         animator.SetBool("isUsing", false);
     }
 }
+
+/// <summary>
+/// Animator states set by C43_QuanerioAnimations.Set.
+/// </summary>
+public enum C43_AnimationType
+{
+    Walking,
+    Using
+}
