@@ -104,8 +104,7 @@ public class AudioManager : MonoBehaviour
         if (music != null)
         {
             MusicSource.clip = music;
-            // Playback is gated by AllowSoundFX, not AllowMusic.
-            if (Global.Configuration.AllowSoundFX) MusicSource.Play();
+            if (Global.Configuration.AllowMusic) MusicSource.Play();
         }
     }
     

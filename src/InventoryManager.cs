@@ -67,7 +67,7 @@ public class InventoryManager : MonoBehaviour
             // Each item is its own prefab instance; its X scale is flipped to -1.
             GameObject go = Instantiate(Resources.Load("Prefabs/InventoryItem"), itemContainer) as GameObject;
             go.transform.localScale = new Vector3(-1f, 1f, 1f);
-            go.GetComponentInChildren<InventoryItem>().ItemName = itemName;
+            go.GetComponentInChildren<InventoryItem>(true).ItemName = itemName;
         }
     }
 
@@ -85,7 +85,7 @@ public class InventoryManager : MonoBehaviour
 
     public static InventoryItem GetItem(string itemName)
     {
-        foreach (InventoryItem item in itemContainer.GetComponentsInChildren<InventoryItem>())
+        foreach (InventoryItem item in itemContainer.GetComponentsInChildren<InventoryItem>(true))
         {
             if (item.ItemName == itemName)
             {

@@ -186,6 +186,7 @@ namespace UnityEngine
         internal static GameObject Clone(GameObject source, Dictionary<object, object> map)
         {
             CloneObjects(source, null, map);
+            ((GameObject)map[source]).name = source.name + "(Clone)";
             foreach (object o in new List<object>(map.Values))
                 if (o is Component c)
                     foreach (FieldInfo f in Fields(c.GetType())) f.SetValue(c, Remap(f.GetValue(c), map));
