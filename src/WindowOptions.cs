@@ -101,6 +101,7 @@ public class WindowOptions : MonoBehaviour
     /// </summary>
     public void OnButtonCredits()
     {        
+        GameManager.Resume();
         Fader.Out(SceneType.Credits);
     }
 

@@ -50,6 +50,7 @@ public class WindowPause : MonoBehaviour
 
     public void OnButtonPlay() 
     {
+        GameManager.Resume();
         Global.LoadScene(SceneType.Chapters);
     }
 

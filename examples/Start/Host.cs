@@ -99,6 +99,10 @@ public static class Host
         Engine.RegisterScene("Start", BuildStart);
         Engine.RegisterScene("Chapters", BuildChapters);
         Engine.RegisterScene("Chapters_Test", BuildChaptersTest);
+        Engine.RegisterScene("Chapter_Secret", BuildSecrets);
+        Engine.RegisterScene("Chapter_End", BuildTips);
+        Engine.RegisterScene("Tell_Us", BuildTellUs);
+        Engine.RegisterScene("Credits", BuildCredits);
     }
 
     #endregion
@@ -144,6 +148,53 @@ public static class Host
     {
         Common();
         Make<ChaptersTest>("GUI");
+    }
+
+    public static void BuildSecrets()
+    {
+        Common();
+        GameObject gui = Obj("GUI");
+        Add<WindowSecretItems>(gui, w =>
+        {
+            w.ButtonPrevious = Obj("ButtonPrevious", gui);
+            w.ButtonNext = Obj("ButtonNext", gui);
+            w.TextItemHeader = Text("TextItemHeader", gui);
+            w.TextMessage = Text("TextMessage", gui);
+            w.TextCounter = Text("TextCounter", gui);
+            w.Sprites = Sprites("Secret", 12);
+            w.CurrentImage = Make<Image>("Image", gui);
+            w.Logos = Sprites("Logo", 6);
+            w.CurrentLogo = Make<Image>("Logo", gui);
+        });
+    }
+
+    public static void BuildTips()
+    {
+        Common();
+        GameObject gui = Obj("GUI");
+        Add<WindowTips>(gui, w =>
+        {
+            w.Image = Make<Image>("Image", gui);
+            w.TextTip = Text("TextTip", gui);
+            w.TextCurrentTip = Text("TextCurrentTip", gui);
+            w.Chapter01_Sprites = Sprites("Tip1_", 3);
+            w.Chapter02_Sprites = Sprites("Tip2_", 3);
+            w.Chapter03_Sprites = Sprites("Tip3_", 3);
+            w.Chapter04_Sprites = Sprites("Tip4_", 3);
+        });
+    }
+
+    public static void BuildTellUs()
+    {
+        Common();
+        Make<WindowTellUs>("GUI");
+    }
+
+    public static void BuildCredits()
+    {
+        Common();
+        GameObject gui = Obj("GUI");
+        Add<CreditsScreen>(gui, c => c.Credits = Obj("Credits", gui).transform);
     }
 
     #endregion

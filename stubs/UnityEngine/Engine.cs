@@ -73,6 +73,10 @@ namespace UnityEngine
         /// <summary>Starts an empty world: no objects, no scene, time at zero, input released.</summary>
         public static void Reset()
         {
+            // The old world's objects are destroyed as on unload, so OnDestroy drops the static event
+            // subscriptions that scripts remove there (errors of a half-played world are ignored).
+            foreach (GameObject go in objects.ToArray())
+                if (go.transform.parentValue == null) try { DestroyNow(go); } catch (Exception) { }
             objects.Clear(); toDestroy.Clear(); scenes.Clear(); prefabs.Clear();
             activeScene = ""; pendingScene = null; frame = 0;
             Time.time = Time.unscaledTime = Time.deltaTime = 0; Time.timeScale = 1;

@@ -136,11 +136,21 @@ namespace UnityEngine
     {
         private Dictionary<string, object> parameters = new Dictionary<string, object>();
         public bool isInitialized => awoken && gameObject.activeInHierarchy;
-        public void SetBool(string name, bool value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
+        public void SetBool(string name, bool value) => Live()[name] = value;
+        public void SetInteger(string name, int value) => Live()[name] = value;
+
+        /// <summary>As in Unity, a destroyed Animator still referenced from a script throws when used.</summary>
+        private Dictionary<string, object> Live() => destroyed
+            ? throw new MissingReferenceException("The object of type 'Animator' has been destroyed but you are still trying to access it.")
+            : parameters;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
         internal override void ResetClone() { base.ResetClone(); parameters = new Dictionary<string, object>(parameters); }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class AudioClip : Object { }
