@@ -25,6 +25,7 @@ public class C31_Door : MonoBehaviour
 
 		Player = GameObject.Find("EDU").GetComponentInChildren<C31_Edu>().transform;
 		DoorON = transform.GetChild(0).gameObject;
+		isEntering = false;
 	}
 
 	#endregion

@@ -21,6 +21,7 @@ public class C32_BigGuy : MonoBehaviour
 		// Starts at the homeless spot, standing still.
 		IsOnHomeless = true;
 		IsOnButton = false;
+		IsMoving = false;
 	}
 
 	void Update()

@@ -102,7 +102,7 @@ public class GameScreen : MonoBehaviour
                 case "EDU_Driver":
                 case "EDU_Choffer":
                 case "EDU_Retro_Energy":
-                case "EDU_Retro_CarClaraON":
+                case "EDU_RetroCar_ClaraON":
                 case "EDU_Change_Machine":
                 case "----":
                     ButtonAction.SetActive(false);
