@@ -238,7 +238,7 @@ public class C41_Plant : MonoBehaviour
 public enum BugType
 {
     QUANERIO_ShyBug,
-    QUANERIO_ScaredBug,
+    QUANERIO_ScareBug,
     QUANERIO_HappyBug,
     QUANERIO_LazyBug,
     QUANERIO_AngryBug,

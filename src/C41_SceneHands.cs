@@ -40,7 +40,7 @@ public class C41_SceneHands : MonoBehaviour
 		case global::BugType.QUANERIO_ShyBug:
 			this.animator.SetBool("IsShy", true);
 			break;
-		case global::BugType.QUANERIO_ScaredBug:
+		case global::BugType.QUANERIO_ScareBug:
 			this.animator.SetBool("IsScared", true);
 			break;
 		case global::BugType.QUANERIO_HappyBug:
