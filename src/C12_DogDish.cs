@@ -21,7 +21,7 @@ public class C12_DogDish : MonoBehaviour {
 				Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Interaction);
 				InventoryManager.RemoveItem(itemName);
 			}
-			else if (itemName == "NICO_Letuce")
+			else if (itemName == "NICO_Lettuce")
 			{
 				C12_Beck.HasFood = true;
 				Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Interaction);

@@ -129,6 +129,7 @@ public class C12_PhoneBooth : MonoBehaviour
 
     private void OnDestroy()
     {
+        C12_NicoCar.OnKeyUsed -= C12_NicoCar_OnKeyUsed;
         InventoryItem.OnUsed -= InventoryItem_OnUsed;
     }
 }

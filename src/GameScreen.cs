@@ -80,9 +80,9 @@ public class GameScreen : MonoBehaviour
                 case "NICO_PhoneBooth":
                 case "NICO_Mechanic":
                 case "NICO_Ribbon":
-                case "NICO_Juan_Car": 
-                case "NICO_Car":
-                case "NICO_Dog_Dish":
+                case "NICO_JuanCar": 
+                case "NICO_NicoCar":
+                case "NICO_DogDish":
                 case "NICO_Old_Elevator":
                 case "NICO_Guard":
                 case "NICO_CashMachine":
