@@ -57,7 +57,5 @@ public enum DogMessageType
 {
     OFF,
     Up,
-    Down,
-    Mirror,
-    Reverse
+    Down
 }

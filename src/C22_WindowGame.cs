@@ -119,7 +119,7 @@ public class C22_WindowGame : MonoBehaviour
 	{
 		// Int Range excludes the max, so this is 1 or 2.
 		correctButton = Random.Range(1, 3);
-		C22_Dog.ShowMessage(correctButton == 1 ? DogMessageType.Mirror : DogMessageType.Reverse);
+		C22_Dog.ShowMessage(correctButton == 1 ? DogMessageType.Up : DogMessageType.Down);
 		this.ShowButtons(true);
 
 		// The player has 1.5 seconds to answer; no press leaves pressedButton at 0 and counts as

@@ -12,8 +12,8 @@ public class C23_BusStop : MonoBehaviour
     {
         GameScreen.OnInteraction += GameScreen_OnInteraction;
         InventoryItem.OnUsed += InventoryItem_OnUsed;
-        // This subscription is not removed in OnDestroy, and the Destroy(this) below runs
-        // OnDestroy.
+        // This subscription is not removed in OnDestroy, so it outlasts the Destroy(this) below;
+        // the till drops it when it goes.
         C23_CashRegister.OnShoppingDone += C23_CashRegister_OnShoppingDone;
 
         WhiteWaiting.SetActive(false);

@@ -87,5 +87,6 @@ public class C23_CashRegister : MonoBehaviour
     private void OnDestroy()
     {
         InventoryItem.OnUsed -= InventoryItem_OnUsed;
+        OnShoppingDone = null;
     }
 }

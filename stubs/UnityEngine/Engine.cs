@@ -92,10 +92,13 @@ namespace UnityEngine
             return list;
         }
 
+        /// <summary>As in Unity, routines due in the same frame resume in the order their waits began.</summary>
         private static void Resume(Phase phase)
         {
-            foreach (MonoBehaviour mb in Live())
-                foreach (Coroutine co in mb.coroutines.ToArray()) co.Advance(phase);
+            var due = new List<Coroutine>();
+            foreach (MonoBehaviour mb in Live()) due.AddRange(mb.coroutines);
+            due.Sort((a, b) => a.seq.CompareTo(b.seq));
+            foreach (Coroutine co in due) co.Advance(phase);
         }
 
         internal static void Activate(GameObject go)
