@@ -38,6 +38,15 @@ public static class Host
         return Add(Obj(name, parent, active), set);
     }
 
+    /// <summary>A trigger area: an object with a BoxCollider2D at the world point (x, y).</summary>
+    public static GameObject Spot(string name, float x, float y = 0, GameObject parent = null)
+    {
+        GameObject go = Obj(name, parent);
+        go.transform.position = new Vector3(x, y, 0);
+        Add<BoxCollider2D>(go);
+        return go;
+    }
+
     public static TextMeshProUGUI Text(string name, GameObject parent) => Make<TextMeshProUGUI>(name, parent);
     public static Button Button(string name, GameObject parent) => Make<Button>(name, parent);
 

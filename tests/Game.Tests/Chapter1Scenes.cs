@@ -17,14 +17,7 @@ public static class Chapter1Scenes
         Engine.RegisterScene("Chapter01_03", Build03);
     }
 
-    /// <summary>A trigger area (an object with a BoxCollider2D) at x, y.</summary>
-    static GameObject Spot(string name, float x, float y = 0, GameObject parent = null)
-    {
-        GameObject go = Host.Obj(name, parent);
-        go.transform.position = new Vector3(x, y, 0);
-        Host.Add<BoxCollider2D>(go);
-        return go;
-    }
+    static GameObject Spot(string name, float x, float y = 0, GameObject parent = null) => Host.Spot(name, x, y, parent);
 
     /// <summary>
     /// Adds T; set wires what the scene gives it, then each public GameObject field left empty gets

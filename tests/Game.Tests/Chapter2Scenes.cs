@@ -11,14 +11,7 @@ public static class Chapter2Scenes
         Engine.RegisterScene("Chapter02_03", Build03);
     }
 
-    /// <summary>A trigger object at (x, y).</summary>
-    static GameObject At(string name, float x, float y = 0, GameObject parent = null)
-    {
-        GameObject go = Host.Obj(name, parent);
-        go.transform.position = new Vector3(x, y, 0);
-        Host.Add<BoxCollider2D>(go);
-        return go;
-    }
+    static GameObject At(string name, float x, float y = 0, GameObject parent = null) => Host.Spot(name, x, y, parent);
 
     static GameObject Kid(GameObject parent, string name, bool active = false) => Host.Obj(name, parent, active);
 
