@@ -225,8 +225,8 @@ public static class Host
         hero.transform.position = new Vector3(x, 0, 0);
         Add<MovePlayer>(hero);
         Add<BoxCollider2D>(hero);
-        Make<Camera>("Main Camera", null, c => c.tag = "MainCamera");
-        Add<FollowPlayer>(GameObject.Find("Main Camera"), f => { f.CurrentPlayer = hero.transform; f.LimitLeft = -100; f.LimitRight = 100; });
+        Camera camera = Make<Camera>("Main Camera", null, c => c.tag = "MainCamera");
+        Add<FollowPlayer>(camera.gameObject, f => { f.CurrentPlayer = hero.transform; f.LimitLeft = -100; f.LimitRight = 100; });
         return hero;
     }
 
@@ -238,7 +238,7 @@ public static class Host
         GameObject root = Obj("GameScreen");
         GameObject ui = Obj("UI", root);
         GameObject inventory = Obj("Inventory", ui);
-        GameObject content = Obj("Content", Obj("Viewport", Obj("Bar", inventory)));
+        Obj("Content", Obj("Viewport", Obj("Bar", inventory)));
         Add<InventoryManager>(inventory);
 
         GameObject clues = Obj("WindowClues", root, false);

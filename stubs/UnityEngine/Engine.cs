@@ -46,7 +46,6 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += deltaTime;
             foreach (MonoBehaviour mb in Live())
                 if (mb.live && !mb.started) { mb.started = true; mb.Call("Start"); }
             foreach (MonoBehaviour mb in Live())
@@ -57,7 +56,7 @@ namespace UnityEngine
             DestroyPending();
         }
 
-        /// <summary>Steps frames until the given seconds of unscaled time have passed.</summary>
+        /// <summary>Steps frames of deltaTime until the given seconds have passed.</summary>
         public static void Run(float seconds, float deltaTime = 0.02f)
         {
             for (float t = 0; t < seconds - 1e-4f; t += deltaTime) Step(deltaTime);
@@ -79,7 +78,7 @@ namespace UnityEngine
                 if (go.transform.parentValue == null) try { DestroyNow(go); } catch (Exception) { }
             objects.Clear(); toDestroy.Clear(); scenes.Clear(); prefabs.Clear();
             activeScene = ""; pendingScene = null; frame = 0;
-            Time.time = Time.unscaledTime = Time.deltaTime = 0; Time.timeScale = 1;
+            Time.time = Time.deltaTime = 0; Time.timeScale = 1;
             Application.Reset(); Input.Reset();
         }
 
@@ -194,7 +193,7 @@ namespace UnityEngine
         {
             CloneObjects(source, null, map);
             ((GameObject)map[source]).name = source.name + "(Clone)";
-            foreach (object o in new List<object>(map.Values))
+            foreach (object o in map.Values)
                 if (o is Component c)
                     foreach (FieldInfo f in Fields(c.GetType())) f.SetValue(c, Remap(f.GetValue(c), map));
             return (GameObject)map[source];

@@ -11,10 +11,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static int frameCount => Engine.frame;
     }
 
     public static class Debug
@@ -144,7 +142,6 @@ namespace UnityEngine
             ? throw new MissingReferenceException("The object of type 'Animator' has been destroyed but you are still trying to access it.")
             : parameters;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
         internal override void ResetClone() { base.ResetClone(); parameters = new Dictionary<string, object>(parameters); }
     }
 
@@ -227,7 +224,7 @@ namespace UnityEngine
         public Ray ScreenPointToRay(Vector3 pos) => new Ray(ScreenToWorldPoint(pos), new Vector3(0, 0, 1));
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
 
     public struct Touch
     {
