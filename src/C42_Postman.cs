@@ -22,6 +22,7 @@ public class C42_Postman : MonoBehaviour {
         // Unsubscribed in OnDestroy, so the static event does not keep calling a destroyed
         // postman.
         InventoryItem.OnUsed += new ItemUsedEventHandler(InventoryItem_OnUsed);
+        GameScreen.OnInteraction += new InteractionEventHandler(GameScreen_OnInteraction);
 
         //Hide icons
         IconON.SetActive(false);
@@ -39,9 +40,6 @@ public class C42_Postman : MonoBehaviour {
         animator.SetBool("isError", false);
     }
 
-    /// <summary>
-    /// This handler is never subscribed in the shown code.
-    /// </summary>
     void GameScreen_OnInteraction(string selectedObject) {
         if(GameManager.SelectedObject == "Postman"){
             //Click over
@@ -187,6 +185,7 @@ public class C42_Postman : MonoBehaviour {
     }
     void OnDestroy(){
         InventoryItem.OnUsed -= new ItemUsedEventHandler(InventoryItem_OnUsed);
+        GameScreen.OnInteraction -= new InteractionEventHandler(GameScreen_OnInteraction);
     }
 
 }

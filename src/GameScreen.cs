@@ -143,7 +143,14 @@ public class GameScreen : MonoBehaviour
 
     void Update()
     {
-
+        // A touched object of the "Interaction" layer is a secret item: it is hidden and the
+        // secret window shows that scene's secret.
+        if (InputManager.GetBeginTouched() && InputManager.ItemSelected != null)
+        {
+            InputManager.ItemSelected.SetActive(false);
+            InputManager.ItemSelected = null;
+            WindowSecret.SetActive(true);
+        }
     }
 
     /// <summary>

@@ -47,6 +47,14 @@ public static class Host
         return go;
     }
 
+    /// <summary>A secret item as the scenes make it: touchable, on the "Interaction" layer.</summary>
+    public static GameObject Secret(GameObject item)
+    {
+        item.layer = LayerMask.NameToLayer("Interaction");
+        Add<BoxCollider2D>(item);
+        return item;
+    }
+
     public static TextMeshProUGUI Text(string name, GameObject parent) => Make<TextMeshProUGUI>(name, parent);
     public static Button Button(string name, GameObject parent) => Make<Button>(name, parent);
 

@@ -114,6 +114,7 @@ public static class Chapter3Scenes
             foreach (string n in new[] { "ON", "OFF", "MallStopGreen" }) Kid(n, d.gameObject);
         });
         C32_Window left = Put<C32_Window>("Window_L", -4), right = Put<C32_Window>("Window_R", 6);
+        Host.Secret(left.SecretItem);
         Put<C32_BigGuy>("BigGuy", 0, null, b => { Anim(b.gameObject); b.WindowLeft = left; b.WindowRight = right; b.ButtonPosition = new Vector2(4, 0); });
         Put<C32_ButtonStop>("ButtonStop", 4, null, b => b.Display = display);
         Put<C32_FatBoy>("FatBoy", 2, null, c => Anim(c.gameObject));
@@ -399,7 +400,10 @@ public class Chapter3Tests : World
         Assert.False(Item("EDU_Snack2") || Item("EDU_Apple") || Item("EDU_Cushion") || Item("EDU_Candy"));
 
         Touch("Window_L"); Act(); UsedEnd(); Touch("Window_L", false);
-        Assert.True(On("SecretItem"));
+        Press(GameObject.Find("SecretItem").transform.position);
+        Assert.False(On("SecretItem"));
+        GameScreen.Instance.WindowSecret.GetComponentInChildren<WindowSecretItem>().OnButtonClose();
+        Assert.Equal(1, new SaveManager().SecretItemsFound[7]);
         Touch("Window_R"); Act(); UsedEnd(); Touch("Window_R", false);
         Engine.Step();
         Assert.True(Until(() => !C32_BigGuy.IsMoving, 5));

@@ -473,6 +473,10 @@ public class Chapter4Tests : World
         Letters(2, 4, 8);
         Assert.True(Has("QUANERIO_Transport_C") && Has("QUANERIO_Vegetable_B") && Has("QUANERIO_Country_B"));
 
+        Assert.Null(G("Icon_Points"));
+        Touch(G("Postman")); Act();
+        Assert.True(G("Icon_Points") != null && G("IconON") == null && GameManager.SelectedObject == "");
+        Touch(G("Postman"), false);
         Touch(G("Postman"));
         Use("QUANERIO_Country_B");
         Assert.True(G("Postman").transform.GetChild(0).GetComponent<Animator>().GetBool("isOk"));

@@ -328,10 +328,17 @@ public partial class HudTests : World
     [Fact]
     public void AFoundSecretIsSavedShownAndCountedInTheChapterSelect()
     {
-        Play(SceneType.Chapter01_03);
+        GameObject item = null;
+        Play(SceneType.Chapter01_03, () => (item = Host.Secret(Host.Obj("SecretItem"))).transform.position = new Vector3(5, 0, 0));
         MovePlayer.IsStop = true;
-        Hud.WindowSecret.SetActive(true);
-        Engine.Step();
+        Press(new Vector3(3, 0, 0));
+        GameManager.Pause();
+        Press(item.transform.position);
+        Assert.False(Hud.WindowSecret.activeSelf);
+        GameManager.Resume();
+        Press(item.transform.position);
+        Assert.False(item.activeSelf);
+        Assert.Null(InputManager.ItemSelected);
         WindowSecretItem secret = Hud.WindowSecret.GetComponentInChildren<WindowSecretItem>();
         HudShown(false);
         Assert.Equal("Secret item 1-3", secret.TextHeader.text);
@@ -419,14 +426,16 @@ public partial class HudTests : World
             }
         });
         GameObject kiosk = GameObject.Find("Kiosk");
-        InputManager.Reset();
+        Press(new Vector3(6, 0, 0));
+        Press(new Vector3(9, 0, 0));
+        Assert.True(GameObject.Find("Sign") != null && GameObject.Find("Tree") != null && !Hud.WindowSecret.activeSelf);
 
         Input.mousePosition = new Vector3(3.2f, 0.1f, 0);
         Input.SetMouseButton(true);
-        Assert.True(InputManager.GetBeginTouched());
-        Assert.Same(kiosk, InputManager.ItemSelected);
-        Assert.Equal(new Vector3(3.2f, 0.1f, 0), InputManager.LastTouchBegan);
         Engine.Step();
+        Assert.True(Hud.WindowSecret.activeSelf && !kiosk.activeSelf);
+        Assert.Same(kiosk, InputManager.LastItemSelected);
+        Assert.Equal(new Vector3(3.2f, 0.1f, 0), InputManager.LastTouchBegan);
         Assert.False(InputManager.GetBeginTouched());
         Input.mousePosition = new Vector3(4, 1, 0);
         Assert.True(InputManager.GetMovedTouched());
@@ -440,20 +449,8 @@ public partial class HudTests : World
         Assert.Equal(Vector3.zero, InputManager.TouchPosition);
         Engine.Step();
 
-        foreach (float x in new[] { 6f, 9f, 0f })
-        {
-            Input.mousePosition = new Vector3(x, 0, 0);
-            Input.SetMouseButton(true);
-            Assert.True(InputManager.GetBeginTouched());
-            Engine.Step();
-            Input.SetMouseButton(false);
-            Engine.Step();
-        }
-        Assert.Same(kiosk, InputManager.ItemSelected);
-
         GameManager.Pause();
         Input.SetMouseButton(true);
-        Assert.False(InputManager.GetBeginTouched());
         Assert.False(InputManager.GetTouched());
         Engine.Step();
         Input.SetMouseButton(false);

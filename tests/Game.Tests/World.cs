@@ -20,7 +20,18 @@ public abstract class World : IDisposable
         Global.Audio = null;
         Global.Configuration = new SaveManager();
         Global.CurrentScene = Global.PreviousScene = SceneType.None;
+        InputManager.Reset();
         TranslationManager.SelectLanguage(SystemLanguage.English);
+    }
+
+    /// <summary>A mouse press at a screen point, then its release: one frame each.</summary>
+    protected static void Press(Vector3 at)
+    {
+        Input.mousePosition = at;
+        Input.SetMouseButton(true);
+        Engine.Step();
+        Input.SetMouseButton(false);
+        Engine.Step();
     }
 
     public void Dispose()
