@@ -130,6 +130,8 @@ public class C22_WindowGame : MonoBehaviour
 		// resumes at speed 2.
 		if (correctButton != pressedButton)
 		{
+			// Reset before the penalty wait, so the next question's answer is kept.
+			pressedButton = 0;
 			MovePlayer.SetSpeed(0.5f);
 			MovePlayer.Right = false;
 
@@ -145,11 +147,11 @@ public class C22_WindowGame : MonoBehaviour
 		else
 		{
 			Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Right);
-		}
 
 			// Reset so the next question cannot reuse this answer.
 			pressedButton = 0;
 			C22_Dog.ShowMessage(DogMessageType.OFF);
+		}
 	}
 
 	public void OnButtonPressed(int index)

@@ -256,6 +256,13 @@ public class Chapter2Tests : World
         Engine.Run(4);
         Assert.True(X <= 5 && !MovePlayer.Block && !MovePlayer.Right && !C22_WindowGame.IsGameON);
         Assert.True(Host.Find<C22_TrafficLights>("TrafficLights01").IsLightGreen);
+
+        // A missed question's penalty keeps the next question's answer.
+        Visit("TLButton01");
+        Engine.Run(4.3f);
+        game.OnButtonPressed(GameObject.Find("Up") != null ? 1 : 2);
+        Engine.Run(1.6f);
+        Assert.True(Sound(AudioManager.Sounds.FX_GUI_Right));
     }
 
     #endregion
