@@ -57,6 +57,7 @@ public class C13_BricoDoor : MonoBehaviour
             Camera.main.fieldOfView = IsInside ? 55 : 50;
             FollowPlayer.IncY = IsInside ? 3.0f : 2.0f;
             GameScreen.Instance.UI.SetActive(true);
+            GameManager.SelectedObject = string.Empty;
         }
     }
 

@@ -57,6 +57,7 @@ public class C13_Elevator : MonoBehaviour
             Player.localPosition = new Vector3(doorPosition.x, doorPosition.y - 1.0f, Player.localPosition.z);
             Global.Audio.PlayOneShot(AudioManager.Sounds.FX_C13_Elevator, 0.6f);
             GameScreen.Instance.UI.SetActive(true);
+            GameManager.SelectedObject = string.Empty;
         }
     }
 

@@ -64,6 +64,7 @@ public class C21_Door : MonoBehaviour
             // Places the character 0.2 below the destination door, keeping its own z. Example:
             // door at y 1.0 gives y 0.8.
             Player.localPosition = new Vector3(pos.x, pos.y - 0.2f, Player.localPosition.z);
+            GameManager.SelectedObject = String.Empty;
         }
     }
 

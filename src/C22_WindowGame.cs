@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class C22_WindowGame : MonoBehaviour
 {
 	/// <summary>
-	/// Written from C22_TrafficLights when the light turns green.
+	/// Written from C22_TrafficLights when the light turns green, and cleared when this window goes.
 	/// </summary>
 	public static bool IsGameON;
 	/// <summary>
@@ -169,5 +169,7 @@ public class C22_WindowGame : MonoBehaviour
 	private void OnDestroy()
 	{
 		C22_TLButton.OnTLButtonPressed -= C22_TLButton_OnPressed;
+		// A quiz left unfinished does not hold the arrows in the next scene.
+		IsGameON = false;
 	}
 }

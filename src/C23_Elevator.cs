@@ -49,6 +49,7 @@ public class C23_Elevator : MonoBehaviour
             Player.localPosition = new Vector3(d.x, d.y - 1, Player.localPosition.z);
 
             Global.Audio.PlayOneShot(AudioManager.Sounds.FX_C13_Elevator, 0.6f);
+            GameManager.SelectedObject = string.Empty;
         }
     }
 

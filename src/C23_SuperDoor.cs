@@ -66,6 +66,7 @@ public class C23_SuperDoor : MonoBehaviour
 			Player.position = new Vector3(destinyPos.x + 1f, destinyPos.y + (IsInside ? -1f : -0.1f), Player.position.z);
 			Camera.main.fieldOfView = (IsInside ? 50 : 50);
 			FollowPlayer.IncY = (IsInside ? 3 : 2);
+			GameManager.SelectedObject = string.Empty;
 		}
 	}
 

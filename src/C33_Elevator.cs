@@ -49,6 +49,7 @@ public class C33_Elevator : MonoBehaviour
 			// EDU lands one unit below the destination door and keeps its own depth.
 			Player.localPosition = new Vector3(pos.x, pos.y - 1, Player.localPosition.z);
 			Global.Audio.PlayOneShot(AudioManager.Sounds.FX_C13_Elevator, 0.6f);
+			GameManager.SelectedObject = string.Empty;
 		}
 	}
 

@@ -48,6 +48,7 @@ public class C43_Elevator : MonoBehaviour {
             Vector3 doorPos = DoorDestiny.transform.localPosition;
             Player.localPosition = new Vector3(doorPos.x, doorPos.y - 1, Player.localPosition.z);
             Global.Audio.PlayOneShot(AudioManager.Sounds.FX_C13_Elevator, .6f);
+            GameManager.SelectedObject = string.Empty;
         }
     }
 

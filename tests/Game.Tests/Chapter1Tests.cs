@@ -383,7 +383,7 @@ public class Chapter1Tests : World
             Act();
             Host.BlackScreen();
             Arrive("BricoDoorIn");
-            Assert.True(X == 101 && Camera.main.fieldOfView == 55 && !Shown("BricoDoorIn", "ON"));
+            Assert.True(X == 101 && Camera.main.fieldOfView == 55 && !Shown("BricoDoorIn", "ON") && GameManager.SelectedObject == "");
             Visit("Toolbox");
             Act();
             Assert.True(!UI.activeSelf && Shown("CoolChair", "Tank_Up"));

@@ -262,7 +262,9 @@ public class Chapter2Tests : World
         Engine.Run(4.3f);
         game.OnButtonPressed(GameObject.Find("Up") != null ? 1 : 2);
         Engine.Run(1.6f);
-        Assert.True(Sound(AudioManager.Sounds.FX_GUI_Right));
+        Assert.True(Sound(AudioManager.Sounds.FX_GUI_Right) && C22_WindowGame.IsGameON);
+        Load(SceneType.Chapter02_01);
+        Assert.False(C22_WindowGame.IsGameON);
     }
 
     #endregion
