@@ -17,12 +17,12 @@ public class C13_CashMachine : MonoBehaviour
     {
         if (GameManager.SelectedObject == "NICO_" + this.name)
         {
-            if (itemName == AssetsManager.NICO_CreditCard)
+            if (itemName == AssetsManager.NICO_CreditCard && !C13_Nico.HasMoney)
             {
                 Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Interaction);
                 Global.Audio.PlayOneShot(AudioManager.Sounds.FX_C13_Cash);
-                // The script is not destroyed, but the enter check below blocks any repeat
-                // withdrawal.
+                // The script is not destroyed; HasMoney, here and in the enter check below, blocks
+                // any repeat withdrawal.
                 C13_NicoAnimations.Use();
                 C13_Nico.HasMoney = true;
                 InventoryManager.AddItem(AssetsManager.NICO_Money);

@@ -95,7 +95,7 @@ public class C31_Door : MonoBehaviour
 	{
 		if (other.transform.name == "EDU")
 		{
-			// The door just arrived at is skipped once, then NextDoor clears.
+			// The door just arrived at is skipped once, then NextDoor and isEntering clear.
 			if (gameObject != NextDoor)
 			{
 				if (isEntering)
@@ -113,6 +113,7 @@ public class C31_Door : MonoBehaviour
 			else
 			{
 				NextDoor = null;
+				isEntering = false;
 			}
 		}
 	}

@@ -211,8 +211,8 @@ public class C33_BurgerGame : MonoBehaviour
 
     public void HideList()
     {
-       // Hides a fixed 7 images, enough to cover the longest order of 5.
-       for(int i = 0; i < 7; i++)
+       // Hides every image, which covers the longest order of 5.
+       for(int i = 0; i < FoodArray.Length; i++)
         {
             FoodArray[i].enabled = false;
         }

@@ -373,6 +373,8 @@ public class Chapter1Tests : World
             Use("NICO_CreditCard");
             Assert.True(Has("NICO_Money") && MovePlayer.IsStop);
             Find("Normal").GetComponent<C13_NicoAnimations>().OnUsedAnimation_End();
+            Use("NICO_CreditCard");
+            Assert.True(Icon("Points") && !MovePlayer.IsStop);
 
             Visit("ChairShop");
             Act();

@@ -68,11 +68,12 @@ public static class Chapter3Scenes
         GameObject downstairs = At("Downstairs", 25), down = At("Door_Down", 0, doors);
         C31_Rooms rooms = Host.Make<C31_Rooms>("Rooms", doors, r =>
         {
-            r.DoorDestinations = new[] { At("Room1Spot", 0, doors), At("Room2Spot", 0, doors) };
+            r.DoorDestinations = new[] { At("Door_2", 30, doors), At("Room2Spot", 0, doors) };
             r.furniture = Enumerable.Range(0, 3).Select(i => Kid("Furniture" + i, doors, i == 0)).ToList();
         });
         Put<C31_Door>(down, d => { Kid("DoorON", down, false); d.Rooms = rooms; d.DoorDestiny = downstairs; });
         Put<C31_Door>("Door_1", 10, doors, d => { Kid("DoorON", d.gameObject, false); d.Rooms = rooms; d.DoorDestiny = rooms.DoorDestinations[0]; });
+        Put<C31_Door>(rooms.DoorDestinations[0], d => { Kid("DoorON", d.gameObject, false); d.Rooms = rooms; d.DoorDestiny = downstairs; });
         Host.Add<C31_Edu>(p, e => { e.DoorsRoom = doors; e.TeachersRoom = teachers; e.StarisDestination = down; });
 
         C31_BioTeacher bio = Put<C31_BioTeacher>("BioTeacher", 2, teachers, b => b.TeacherAnimator = Anim(b.gameObject));
@@ -153,7 +154,7 @@ public static class Chapter3Scenes
         GameObject mc = Kid("WindowMcDonalds", null, false), game = Kid("Game", mc);
         Host.Add<C33_BurgerGame>(game, g =>
         {
-            g.FoodArray = Enumerable.Range(0, 7).Select(i => Host.Make<Image>("Food" + i, game)).ToArray();
+            g.FoodArray = Enumerable.Range(0, 5).Select(i => Host.Make<Image>("Food" + i, game)).ToArray();
             g.Sprites = Host.Sprites("Food", 12);
             g.TextLevel = Host.Text("TextLevel", game);
             g.Buttons = Enumerable.Range(0, 12).Select(i =>
@@ -297,8 +298,8 @@ public class Chapter3Tests : World
         Touch("Door_Down"); Assert.Empty(Selected); Touch("Door_Down", false);
         Walk(true, 2.5f);
         Touch("Door_1"); Act(); UsedEnd(); Host.BlackScreen(); Touch("Door_1", false);
-        Assert.True(On("Furniture1") && !On("Furniture0") && Edu.transform.position.x == 200);
-        Touch("Door_Down"); Assert.Empty(Selected); Touch("Door_Down", false);
+        Assert.True(On("Furniture1") && !On("Furniture0") && Edu.transform.position.x == 230);
+        Touch("Door_2"); Assert.Empty(Selected); Touch("Door_2", false);
         Touch("Door_Down"); Act(); UsedEnd(); Host.BlackScreen(); Touch("Door_Down", false);
         Assert.True(On("Furniture0") && Edu.transform.position.x == 25);
 
