@@ -24,8 +24,8 @@ public class C11_Icons : MonoBehaviour
 
 	private static C11_Icons instance;
 	/// <summary>
-	/// Only the most recently shown icon is tracked, so a pending hide acts on whatever icon is
-	/// current when its timer ends.
+	/// Only the most recently shown icon is tracked; showing another hides it and cancels its
+	/// pending hide.
 	/// </summary>
 	private static GameObject currentIcon;
 
@@ -59,6 +59,9 @@ public class C11_Icons : MonoBehaviour
 
 	public static void Show(C11_IconType type, float time)
 	{
+		// A new icon takes the place of the shown one and of its hide timer.
+		instance.StopAllCoroutines();
+		currentIcon.SetActive(false);
 		switch (type)
 		{
 			case C11_IconType.Start: currentIcon = instance.Icon_Start; break;
@@ -80,8 +83,6 @@ public class C11_Icons : MonoBehaviour
 	private static IEnumerator WaitForHide(float lifetime)
 	{
 		yield return new WaitForSeconds(lifetime);
-		// A timer started for one icon hides the icon current at expiry, for example one shown by
-		// a later Show call.
 		currentIcon.SetActive(false);
 	}
 

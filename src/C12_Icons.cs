@@ -14,7 +14,7 @@ public class C12_Icons : MonoBehaviour {
 
 	private static C12_Icons instance;
 	/// <summary>
-	/// Only one icon is tracked; a hide timer acts on whatever icon is current when it fires.
+	/// Only one icon is tracked; showing another hides it and cancels its hide timer.
 	/// </summary>
 	private static GameObject currentIcon;
 
@@ -45,6 +45,9 @@ public class C12_Icons : MonoBehaviour {
 
 	public static void Show(C12_IconType type, float time)
 	{
+		// A new icon takes the place of the shown one and of its hide timer.
+		instance.StopAllCoroutines();
+		currentIcon.SetActive(false);
 		switch (type)
 		{
 			case C12_IconType.Points:
@@ -84,7 +87,6 @@ public class C12_Icons : MonoBehaviour {
 	static IEnumerator WaitForHide(float lifetime)
 	{
 		yield return new WaitForSeconds(lifetime);
-		// Hides currentIcon at expiry, which may be a newer icon if Show was called in between.
 		currentIcon.SetActive(false);
 	}
 

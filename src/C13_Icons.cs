@@ -63,6 +63,9 @@ public class C13_Icons : MonoBehaviour {
     /// </summary>
     public static void Show(C13_IconType type, float time)
     {
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        currentIcon.SetActive(false);
         switch (type)
         {
             case C13_IconType.Start:
@@ -98,7 +101,6 @@ public class C13_Icons : MonoBehaviour {
 
         if (time > 0)
         {
-            // Each call starts its own timer, so an earlier timer can hide a newer icon early.
             instance.StartCoroutine(WaitForHide(time));
         }
     }
@@ -106,7 +108,6 @@ public class C13_Icons : MonoBehaviour {
     private static IEnumerator WaitForHide(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);
-        // Hides whatever icon is current when the timer ends, not the one that started it.
         currentIcon.SetActive(false);
     }
 

@@ -54,6 +54,9 @@ public class C21_Icons : MonoBehaviour {
     /// </summary>
     public static void Show(C21_IconType type, float time)
     {
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        currentIcon.SetActive(false);
         switch (type)
         {
             case C21_IconType.Start:
@@ -74,7 +77,6 @@ public class C21_Icons : MonoBehaviour {
 
         if (time > 0)
         {
-            // Timers are not cancelled, so an older one may hide a newer icon.
             instance.StartCoroutine(WaitForHide(time));
         }
     }

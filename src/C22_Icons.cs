@@ -44,6 +44,9 @@ public class C22_Icons : MonoBehaviour
 
     public static void Show(C22_IconType type, float time)
     {
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        currentIcon.SetActive(false);
         switch (type)
         {
             case C22_IconType.White:
@@ -71,10 +74,6 @@ public class C22_Icons : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This hides whichever icon is current when the timer ends, which may be a later icon than the
-    /// one that started it.
-    /// </summary>
     private static IEnumerator WaitForHide(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);

@@ -46,6 +46,9 @@ public class C23_Icons : MonoBehaviour
 
     public static void Show(C23_IconType type, float time)
     {
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        currentIcon.SetActive(false);
         switch (type)
         {
             case C23_IconType.Start: currentIcon = instance.Icon_Start; break;
@@ -64,8 +67,6 @@ public class C23_Icons : MonoBehaviour
     private static IEnumerator WaitForHide(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);
-        // Hides whichever icon is current when the timer ends, which may be a newer one shown
-        // meanwhile.
         currentIcon.SetActive(false);
     }
 

@@ -35,6 +35,9 @@ public class C31_Icons : MonoBehaviour {
 	}
 
 	public static void Show (C31_IconType type, float time) {
+		// A new icon takes the place of the shown one and of its hide timer.
+		instance.StopAllCoroutines();
+		currentIcon.SetActive(false);
 		switch (type) {
 		case C31_IconType.Start:
 			currentIcon = instance.Icon_Start;
@@ -59,8 +62,6 @@ public class C31_Icons : MonoBehaviour {
 
 	static IEnumerator WaitForHide (float lifetime) {
 		yield return new WaitForSeconds(lifetime);
-		// Hides whichever icon is current when the wait ends, which may be a newer one than the
-		// icon this call showed.
 		currentIcon.SetActive(false);
 	}
 

@@ -31,6 +31,9 @@ public class C32_Icons : MonoBehaviour {
 	}
 
 	public static void Show (C32_IconType type, float time) {
+		// A new icon takes the place of the shown one and of its hide timer.
+		instance.StopAllCoroutines();
+		currentIcon.SetActive(false);
 		switch (type) {
 		case C32_IconType.Start:
 			currentIcon = instance.Icon_Start;

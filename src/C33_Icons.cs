@@ -46,6 +46,9 @@ public class C33_Icons : MonoBehaviour
 
     public static void Show(C33_IconType type, float time)
     {
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        currentIcon.SetActive(false);
         switch (type)
         {
 			case C33_IconType.Start:
@@ -81,7 +84,6 @@ public class C33_Icons : MonoBehaviour
     private static System.Collections.IEnumerator WaitForHide(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);
-        // Hides whatever icon is current when the wait ends, which may be a newer one.
         currentIcon.SetActive(false);
     }
 

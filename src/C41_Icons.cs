@@ -45,6 +45,9 @@ public class C41_Icons : MonoBehaviour
     /// </summary>
     public static void Show(C41_IconType type, float time)
     {
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        if (currentIcon != null) currentIcon.SetActive(false);
         switch (type)
         {
             case C41_IconType.Points:
@@ -66,10 +69,6 @@ public class C41_Icons : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Hides whatever icon is current when the wait ends, which may be a later one than the icon
-    /// that started it.
-    /// </summary>
     private static IEnumerator WaitForHide(float lifetime)
     {
         yield return new WaitForSeconds(lifetime);

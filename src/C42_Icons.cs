@@ -53,6 +53,9 @@ public class C42_Icons : MonoBehaviour {
     /// <param name="time">Time to wait</param>
     public static void Show(C42_IconType type, float time) {
 
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        if (currentIcon != null) currentIcon.SetActive(false);
         switch (type) {
             case C42_IconType.Points:
                 currentIcon = instance.Icon_Points;
@@ -84,10 +87,6 @@ public class C42_Icons : MonoBehaviour {
         }
     }
 
-    /// <summary>
-    /// This hides whatever currentIcon is when the wait ends. If another icon was shown in the
-    /// meantime, that newer icon is the one hidden.
-    /// </summary>
     static IEnumerator WaitForHide(float lifetime) {
         yield return new WaitForSeconds(lifetime);
         currentIcon.SetActive(false);

@@ -45,6 +45,9 @@ public class C43_Icons : MonoBehaviour {
     /// <param name="time">Time to wait</param>
     public static void Show(C43_IconType type, float time) {
 
+        // A new icon takes the place of the shown one and of its hide timer.
+        instance.StopAllCoroutines();
+        if (currentIcon != null) currentIcon.SetActive(false);
         switch (type) {
             case C43_IconType.Points:
                 currentIcon = instance.Icon_Points;
@@ -67,9 +70,6 @@ public class C43_Icons : MonoBehaviour {
         }
     }
 
-    /// <summary>
-    /// This hides the icon current at the end of the wait, which may be a newer one.
-    /// </summary>
     static IEnumerator WaitForHide(float lifetime) {
         yield return new WaitForSeconds(lifetime);
         currentIcon.SetActive(false);
