@@ -106,6 +106,8 @@ public class C11_TrafficLights : MonoBehaviour
 	{
         yield return new WaitForSeconds(0.2f);
 		SetLights(LightType.Red);
+		Car01.SetActive(false);
+		Car02.SetActive(false);
 		Acustic.enabled = true;
 		yield return new WaitForSeconds(4.0f);
 		Acustic.enabled = false;

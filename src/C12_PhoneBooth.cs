@@ -114,6 +114,7 @@ public class C12_PhoneBooth : MonoBehaviour
         {
             PhoneBoothON.SetActive(false);
             IconJuanTalking.SetActive(false);
+            IconDontKnow.SetActive(false);
         }
     }
 

@@ -47,9 +47,8 @@ public class C21_Key : MonoBehaviour
 
     private void InventoryItem_OnUsed(string itemName)
     {
-        // Matches any key selection, so every key in the scene shows the dots icon and clears the
-        // glow on one item use.
-        if (GameManager.SelectedObject.StartsWith("SOFIA_Key"))
+        // Only the selected key, named by its colour, shows the dots icon and clears its glow.
+        if (GameManager.SelectedObject == "SOFIA_Key" + Type)
         {
             KeyON.SetActive(false);
             C21_Icons.Show(C21_IconType.Points);

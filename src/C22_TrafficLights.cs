@@ -99,6 +99,9 @@ public class C22_TrafficLights : MonoBehaviour
         yield return new WaitForSeconds(0.2f); // The visual interaction time of the button
 
         this.SetLights(LightType.Red);
+        this.Car01.SetActive(false);
+        this.Car02.SetActive(false);
+        if (this.Car03 != null) this.Car03.SetActive(false);
         C22_PeopleGenerator.IsGenerating = true;
 
         this.Acustic.enabled = true;

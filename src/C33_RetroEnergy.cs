@@ -40,7 +40,7 @@ public class C33_RetroEnergy : MonoBehaviour {
         LightsON.SetActive(false);
         Basket.SetActive(false);
         Activated.SetActive(false);
-        Desactivated.SetActive(false);
+        Desactivated.SetActive(true);
     }
 
     // Comprueba si el objeto seleccionado es correcto y si es así, lo usa

@@ -110,12 +110,8 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     public void OnPointerUp(PointerEventData data)
     {
         GameObject obj = data.pointerCurrentRaycast.gameObject;
-        // Releasing over nothing returns early, so the selector and pointer data stay live until
-        // the next release.
-        if (obj == null)
-            return;
-
-        TextMeshProUGUI letter = obj.GetComponent<TextMeshProUGUI>();
+        // Releasing over nothing ends the drag with no last letter.
+        TextMeshProUGUI letter = obj != null ? obj.GetComponent<TextMeshProUGUI>() : null;
         if (letter != null)
         {
             finalSelected = letter;
@@ -135,8 +131,8 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     private void CheckWord()
     {
-        // A tap on one letter never counts as a word.
-        if (initialSelected != finalSelected)
+        // A tap on one letter never counts as a word, nor does a drag once the five are found.
+        if (initialSelected != finalSelected && currentWord < 5)
         {
             bool match = (initialSelected.name == solution_Init[currentWord] &&
                 finalSelected.name == solution_Ends[currentWord]);
@@ -169,6 +165,7 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         {
             // After the fifth word, set the flag, take the item, and close after 3 seconds.
             C43_Quanerio.HasPassedWordSoup = true;
+            TextCounter.text = currentWord + "/5";
 
             InventoryManager.RemoveItem("QUANERIO_GreenFull");
 

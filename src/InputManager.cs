@@ -116,7 +116,7 @@ public static class InputManager
 
         if (Input.mousePresent && Input.GetMouseButtonUp(0))
         {
-            TouchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            LastTouchEnded = TouchPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             LastTouchEndedTime = Time.time;
             
             return true;
@@ -126,7 +126,7 @@ public static class InputManager
         {
             if (Input.GetTouch(0).phase == TouchPhase.Ended)
             {
-                TouchPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+                LastTouchEnded = TouchPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
                 LastTouchEndedTime = Time.time;
                 return true;
             }

@@ -78,7 +78,8 @@ public class InventoryManager : MonoBehaviour
         if (item != null)
         {
             // The wrapper object (the InventoryItem's parent) is destroyed, not just the
-            // component.
+            // component; it leaves the bar first, as Destroy waits for the frame's end.
+            item.transform.parent.SetParent(null);
             Destroy(item.transform.parent.gameObject);
         }
     }

@@ -13,7 +13,7 @@ public class WindowTellUs : MonoBehaviour
 	{
 		string email = "info@ourassociation.example";
 		string body = "Juego -> Mi Historia:";
-		Application.OpenURL("mailto:" + email + "?subject=" + body);
+		Application.OpenURL("mailto:" + email + "?subject=" + System.Uri.EscapeDataString(body));
 	}
 
 	// =========================================================================

@@ -642,7 +642,7 @@ public class Chapter4Tests : World
         Engine.Step();
         Assert.True(Soup.Selector.gameObject.activeSelf);
         Soup.OnPointerUp(data);
-        Assert.True(Soup.Selector.gameObject.activeSelf);
+        Assert.False(Soup.Selector.gameObject.activeSelf);
 
         Drag(2, 2, 2, 8);
         Drag(7, 2, 1, 2);
