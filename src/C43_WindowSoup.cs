@@ -131,14 +131,14 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     private void CheckWord()
     {
-        // A tap on one letter never counts as a word, nor does a drag once the five are found.
+        // A tap on one letter never counts as a word. Five words; the bound stops currentWord
+        // from passing the solution arrays once the five are found.
         if (initialSelected != finalSelected && currentWord < 5)
         {
             bool match = (initialSelected.name == solution_Init[currentWord] &&
                 finalSelected.name == solution_Ends[currentWord]);
 
-            // Five words; the bound stops currentWord from passing the solution arrays.
-            if (match && currentWord < 5)
+            if (match)
             {
                 currentWord += 1;
                 OnWordFound();
