@@ -86,13 +86,13 @@ public class TranslationManager : MonoBehaviour
                 String s = itemNode.InnerText;
                 // Empty lines are dropped and each line is trimmed, e.g. "\n  Hi\r\n  there\n"
                 // becomes "Hi\nthere".
-                String[] array = s.Split(new Char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+                String[] lines = s.Split(new Char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
                 StringBuilder item = new StringBuilder(s.Length);
 
-                foreach (String x in array)
+                foreach (String line in lines)
                 {
                     if (item.Length > 0) item.Append("\n");
-                    item.Append(x.Trim(new char[] { '\r', '\t', ' ' }));
+                    item.Append(line.Trim(new char[] { '\r', '\t', ' ' }));
                 }
                
                 // A duplicate key keeps its first value; the error is logged and loading
