@@ -104,7 +104,7 @@ public class TranslationManager : MonoBehaviour
                 catch (Exception ex)
                 {
                     Debug.Log($"Language: {language.ToString()}" + 
-                               "Key = " + itemNode.Attributes["key"].Value.ToString());
+                               "Key = " + itemNode.Attributes["key"].Value);
                     Debug.Log(ex.ToString());
                     continue;
                 }
