@@ -17,8 +17,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static readonly List<string> Logs = new List<string>();
-        public static void Log(object message) => Logs.Add(message?.ToString());
+        public static void Log(object message) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
@@ -29,7 +28,7 @@ namespace UnityEngine
         /// <summary>Set by Quit; the stand-in records it and exits nothing.</summary>
         public static bool QuitCalled { get; private set; }
         public static readonly List<string> OpenedURLs = new List<string>();
-        public static SystemLanguage systemLanguage { get; set; } = FromCulture(CultureInfo.CurrentUICulture);
+        public static SystemLanguage systemLanguage { get; } = FromCulture(CultureInfo.CurrentUICulture);
 
         public static void Quit() => QuitCalled = true;
         public static void OpenURL(string url) => OpenedURLs.Add(url);
@@ -173,7 +172,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public int sortingOrder { get; set; }
-        public bool enabled { get; set; } = true;
     }
 
     public class SpriteRenderer : Renderer

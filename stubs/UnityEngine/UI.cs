@@ -39,9 +39,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        private readonly List<Action<T0>> listeners = new List<Action<T0>>();
-        public void AddListener(Action<T0> call) => listeners.Add(call);
-        public void Invoke(T0 arg) { InvokePersistent(new object[] { arg }); foreach (Action<T0> a in listeners.ToArray()) a(arg); }
+        public void Invoke(T0 arg) => InvokePersistent(new object[] { arg });
     }
 }
 
@@ -85,10 +83,8 @@ namespace UnityEngine.UI
 
     public class Selectable : UIBehaviour
     {
-        /// <summary>The selectable last selected, as the event system would hold it.</summary>
-        public static Selectable Selected { get; private set; }
         public bool interactable { get; set; } = true;
-        public virtual void Select() => Selected = this;
+        public virtual void Select() { }
     }
 
     public class Button : Selectable
