@@ -4,8 +4,8 @@ using Xunit;
 
 public class Chapter2Tests : World
 {
-    static GameObject P => GameObject.Find("SOFIA");
-    static float X => P.transform.position.x;
+    static GameObject Sofia => GameObject.Find("SOFIA");
+    static float X => Sofia.transform.position.x;
     static GameScreen Hud => GameScreen.Instance;
     static bool Has(string item) => InventoryManager.GetItem(item) != null;
     static bool Sound(AudioClip clip) => Global.Audio.FXSource.OneShots.Contains(clip);
@@ -31,8 +31,8 @@ public class Chapter2Tests : World
     /// <summary>A trigger message to the object and to her, each with the other's collider.</summary>
     static void Touch(GameObject go, string message, BoxCollider2D col = null)
     {
-        Engine.Send(go, message, P.GetComponent<BoxCollider2D>());
-        Engine.Send(P, message, col ?? go.GetComponent<BoxCollider2D>());
+        Engine.Send(go, message, Sofia.GetComponent<BoxCollider2D>());
+        Engine.Send(Sofia, message, col ?? go.GetComponent<BoxCollider2D>());
     }
 
     static GameObject Enter(string name)
@@ -47,7 +47,7 @@ public class Chapter2Tests : World
     /// <summary>The end of the use animation, raised by the animator playing it.</summary>
     static void AnimEnd()
     {
-        foreach (Animator a in P.GetComponentsInChildren<Animator>())
+        foreach (Animator a in Sofia.GetComponentsInChildren<Animator>())
             if (a.GetBool("isUsing")) Engine.Send(a.gameObject, "OnUsedAnimation_End");
     }
 
@@ -89,14 +89,14 @@ public class Chapter2Tests : World
         Visit("Door_Yellow", "SOFIA_KeyYellow");
         Visit("Mobile");
         Door("Stairs", "StairsUp");
-        Assert.Equal(4.8f, P.transform.position.y, 3);
+        Assert.Equal(4.8f, Sofia.transform.position.y, 3);
         Visit("KeyGreen");
         Visit("Door_Green", "SOFIA_KeyGreen");
         Visit("Card");
         Assert.False(Has("SOFIA_KeyYellow") || Has("SOFIA_KeyGreen"));
         Assert.True(GameObject.Find("Door_Green").transform.GetChild(2).gameObject.activeSelf);
         Door("StairsUp", "Stairs");
-        Assert.Equal(-0.2f, P.transform.position.y, 3);
+        Assert.Equal(-0.2f, Sofia.transform.position.y, 3);
         Enter("Start");
         Assert.True(Host.Find<C21_Start>("Start").IconExit.activeSelf);
         Touch(GameObject.Find("Start"), "OnTriggerExit2D");

@@ -8,7 +8,7 @@ using Xunit;
 
 public class Chapter4Tests : World
 {
-    GameObject P => GameObject.Find("QUANERIO");
+    GameObject Quanerio => GameObject.Find("QUANERIO");
     static GameObject G(string name) => GameObject.Find(name);
     static T C<T>(string name) where T : class => Host.Find<T>(name);
     static bool Has(string item) => InventoryManager.GetItem(item) != null;
@@ -22,8 +22,8 @@ public class Chapter4Tests : World
     void Touch(GameObject o, bool enter = true)
     {
         string m = enter ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-        Engine.Send(o, m, P.GetComponent<BoxCollider2D>());
-        Engine.Send(P, m, o.GetComponent<Collider2D>());
+        Engine.Send(o, m, Quanerio.GetComponent<BoxCollider2D>());
+        Engine.Send(Quanerio, m, o.GetComponent<Collider2D>());
     }
 
     void Load(SceneType scene)
@@ -36,9 +36,9 @@ public class Chapter4Tests : World
 
     void Walk(float x)
     {
-        float dir = x > P.transform.position.x ? 1 : -1;
+        float dir = x > Quanerio.transform.position.x ? 1 : -1;
         if (dir > 0) GameScreen.Instance.OnButtonRight_Down(); else GameScreen.Instance.OnButtonLeft_Down();
-        for (int n = 0; n < 5000 && (x - P.transform.position.x) * dir > 0; n++) Engine.Step();
+        for (int n = 0; n < 5000 && (x - Quanerio.transform.position.x) * dir > 0; n++) Engine.Step();
         GameScreen.Instance.OnButtonUp();
     }
 
@@ -104,7 +104,7 @@ public class Chapter4Tests : World
             Leave(i, Chapter4Scenes.Bugs[i].ToString());
             Assert.False(GameScreen.Instance.UI.activeSelf);
             Engine.Run(2);
-            Assert.True(P.transform.position.x >= g.position.x + 3 && P.transform.localScale.x < 0);
+            Assert.True(Quanerio.transform.position.x >= g.position.x + 3 && Quanerio.transform.localScale.x < 0);
             Assert.True(fa.GetComponent<Animator>().GetBool("isPick"));
             fa.OnPickAnimation_End();
             Engine.Run(1);
@@ -117,8 +117,8 @@ public class Chapter4Tests : World
         Walk(-10.5f);
         Touch(G("Truck")); Act();
         Engine.Run(5.1f);
-        Assert.True(P.GetComponent<Animator>().GetBool("isUsing"));
-        P.GetComponent<C41_QuanerioAnimations>().OnUsedAnimation_End();
+        Assert.True(Quanerio.GetComponent<Animator>().GetBool("isUsing"));
+        Quanerio.GetComponent<C41_QuanerioAnimations>().OnUsedAnimation_End();
         Fade();
         Assert.Equal("Chapter04_02", Scene);
     }
@@ -201,7 +201,7 @@ public class Chapter4Tests : World
         Touch(G("Camion")); Act();
         Engine.Step();
         Assert.True(MovePlayer.IsStop);
-        P.GetComponent<C42_QuanerioAnimations>().OnUsedAnimation_End();
+        Quanerio.GetComponent<C42_QuanerioAnimations>().OnUsedAnimation_End();
         Touch(G("Camion"), false);
     }
 
@@ -321,8 +321,8 @@ public class Chapter4Tests : World
         Touch(G("Door01")); Act();
         Assert.True(MovePlayer.IsStop);
         Fade();
-        Assert.Equal(new Vector3(-10, 4, 0), P.transform.position);
-        P.GetComponent<C43_QuanerioAnimations>().OnUsedAnimation_End();
+        Assert.Equal(new Vector3(-10, 4, 0), Quanerio.transform.position);
+        Quanerio.GetComponent<C43_QuanerioAnimations>().OnUsedAnimation_End();
         Touch(G("Door01"), false);
         Touch(G("Door02"));
         Assert.True(string.IsNullOrEmpty(GameManager.SelectedObject) && G("DoorON") == null);
