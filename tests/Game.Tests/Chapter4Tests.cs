@@ -9,8 +9,8 @@ using Xunit;
 public class Chapter4Tests : World
 {
     GameObject Quanerio => GameObject.Find("QUANERIO");
-    static GameObject G(string name) => GameObject.Find(name);
-    static T C<T>(string name) where T : class => Host.Find<T>(name);
+    static GameObject Find(string name) => GameObject.Find(name);
+    static T Find<T>(string name) where T : class => Host.Find<T>(name);
     static bool Has(string item) => InventoryManager.GetItem(item) != null;
     static void Act() => GameScreen.Instance.OnButtonAction();
     static string Scene => SceneManager.GetActiveScene().name;
@@ -47,22 +47,22 @@ public class Chapter4Tests : World
 
     #region Chapter04_01
 
-    static C41_WindowBughouse Bughouse => C<C41_Bughouse>("Bughouse").WindowBughouseUI.GetComponent<C41_WindowBughouse>();
-    static Transform Plant(int i) => G("Plant" + i).transform;
+    static C41_WindowBughouse Bughouse => Find<C41_Bughouse>("Bughouse").WindowBughouseUI.GetComponent<C41_WindowBughouse>();
+    static Transform Plant(int i) => Find("Plant" + i).transform;
 
     void OpenFarm()
     {
         Load(SceneType.Chapter04_01);
-        C<C41_WindowHelp>("WindowHelp").OnButtonPressed(0);
+        Find<C41_WindowHelp>("WindowHelp").OnButtonPressed(0);
     }
 
     void ChooseBugs(int finish, params int[] bugs)
     {
-        Touch(G("Bughouse")); Act();
+        Touch(Find("Bughouse")); Act();
         Engine.Step();
         foreach (int b in bugs) Bughouse.OnBugButtonPressed(b);
         Bughouse.OnFinishButtonPressed(finish);
-        Touch(G("Bughouse"), false);
+        Touch(Find("Bughouse"), false);
         Engine.Step();
     }
 
@@ -78,14 +78,14 @@ public class Chapter4Tests : World
         Load(SceneType.Chapter04_01);
         Assert.Equal(0, Time.timeScale);
         Assert.False(GameScreen.Instance.Inventory.activeSelf);
-        C<C41_WindowHelp>("WindowHelp").OnButtonPressed(0);
+        Find<C41_WindowHelp>("WindowHelp").OnButtonPressed(0);
         Assert.Equal(1, Time.timeScale);
-        Assert.True(GameScreen.Instance.Inventory.activeSelf && G("WindowHelp") == null);
-        Assert.True(G("Hands") != null && Plant(0).GetChild(3).GetComponent<Animator>().GetBool("IsScared"));
+        Assert.True(GameScreen.Instance.Inventory.activeSelf && Find("WindowHelp") == null);
+        Assert.True(Find("Hands") != null && Plant(0).GetChild(3).GetComponent<Animator>().GetBool("IsScared"));
 
-        for (int i = 0; i < 3; i++) { GameObject crate = G("Crate" + i); Touch(crate); Act(); Touch(crate, false); }
+        for (int i = 0; i < 3; i++) { GameObject crate = Find("Crate" + i); Touch(crate); Act(); Touch(crate, false); }
         Assert.True(Has("QUANERIO_BlueEmpty") && Has("QUANERIO_GreenEmpty") && Has("QUANERIO_RedEmpty"));
-        Assert.Null(G("Crate0"));
+        Assert.Null(Find("Crate0"));
         ChooseBugs(8, 4, 2, 6);
         Assert.True(Has("QUANERIO_ScareBug") && Has("QUANERIO_HappyBug") && Has("QUANERIO_LazyBug"));
 
@@ -115,7 +115,7 @@ public class Chapter4Tests : World
         }
 
         Walk(-10.5f);
-        Touch(G("Truck")); Act();
+        Touch(Find("Truck")); Act();
         Engine.Run(5.1f);
         Assert.True(Quanerio.GetComponent<Animator>().GetBool("isUsing"));
         Quanerio.GetComponent<C41_QuanerioAnimations>().OnUsedAnimation_End();
@@ -127,7 +127,7 @@ public class Chapter4Tests : World
     public void Bughouse_KeepsThreeBugsAtMost_CancelGivesNone_ReopeningTakesBack()
     {
         OpenFarm();
-        Touch(G("Bughouse")); Act();
+        Touch(Find("Bughouse")); Act();
         Assert.Equal(0, Time.timeScale);
         Assert.False(GameScreen.Instance.ButtonPause.gameObject.activeSelf);
         foreach (int b in new[] { 1, 2, 3, 4, 1, 5 }) Bughouse.OnBugButtonPressed(b);
@@ -137,7 +137,7 @@ public class Chapter4Tests : World
         Bughouse.OnFinishButtonPressed(9);
         Engine.Step();
         Assert.Equal(1, Time.timeScale);
-        Assert.True(GameScreen.Instance.ButtonPause.gameObject.activeSelf && G("WindowBughouse") == null);
+        Assert.True(GameScreen.Instance.ButtonPause.gameObject.activeSelf && Find("WindowBughouse") == null);
         Assert.False(Has("QUANERIO_HappyBug") || Has("QUANERIO_ProudBug") || Has("QUANERIO_ShyBug"));
 
         ChooseBugs(8, 2, 3, 5);
@@ -150,12 +150,12 @@ public class Chapter4Tests : World
     public void Plant_WrongBugOrBoxMakesTheFarmerSayNo()
     {
         OpenFarm();
-        Touch(G("Crate0")); Act(); Touch(G("Crate1")); Act();
+        Touch(Find("Crate0")); Act(); Touch(Find("Crate1")); Act();
         ChooseBugs(8, 2, 4);
         Animator farmer = Plant(0).GetComponentInChildren<C41_FarmerAnimation>().GetComponent<Animator>();
         GameObject spot = Plant(0).GetChild(2).gameObject;
         Touch(spot); Act();
-        Assert.True(G("Icon_DontKnow") != null);
+        Assert.True(Find("Icon_DontKnow") != null);
 
         Leave(0, "QUANERIO_HappyBug");
         Assert.True(farmer.GetBool("isError"));
@@ -174,18 +174,18 @@ public class Chapter4Tests : World
     public void Banner_PausesUntilContinue_TruckWantsThreeFullBoxes()
     {
         OpenFarm();
-        Touch(G("Banner")); Act();
+        Touch(Find("Banner")); Act();
         Assert.Equal(0, Time.timeScale);
-        C<C41_Banner>("Banner").WindowBanner_OnButtonContinue();
+        Find<C41_Banner>("Banner").WindowBanner_OnButtonContinue();
         Assert.Equal(1, Time.timeScale);
-        Touch(G("Crate0")); Act();
-        Touch(G("Banner")); Use("QUANERIO_BlueEmpty");
-        Assert.NotNull(G("Icon_Points"));
+        Touch(Find("Crate0")); Act();
+        Touch(Find("Banner")); Use("QUANERIO_BlueEmpty");
+        Assert.NotNull(Find("Icon_Points"));
         Engine.Run(1.1f);
-        Assert.Null(G("Icon_Points"));
+        Assert.Null(Find("Icon_Points"));
 
-        Touch(G("Truck"));
-        Assert.True(G("BoxesIcon") != null && G("TruckON") == null);
+        Touch(Find("Truck"));
+        Assert.True(Find("BoxesIcon") != null && Find("TruckON") == null);
         Assert.NotEqual("QUANERIO_Truck", GameManager.SelectedObject);
         Act();
         Engine.Run(6);
@@ -198,49 +198,49 @@ public class Chapter4Tests : World
 
     void GiveBox()
     {
-        Touch(G("Camion")); Act();
+        Touch(Find("Camion")); Act();
         Engine.Step();
         Assert.True(MovePlayer.IsStop);
         Quanerio.GetComponent<C42_QuanerioAnimations>().OnUsedAnimation_End();
-        Touch(G("Camion"), false);
+        Touch(Find("Camion"), false);
     }
 
     void Letters(params int[] workers)
     {
-        foreach (int i in workers) { GameObject w = G("Worker" + i); Touch(w); Use("QUANERIO_BlueFull"); Touch(w, false); }
+        foreach (int i in workers) { GameObject w = Find("Worker" + i); Touch(w); Use("QUANERIO_BlueFull"); Touch(w, false); }
     }
 
-    static bool Crossed(Func<C42_Postman, GameObject> icon) => icon(C<C42_Postman>("Postman")).transform.GetChild(1).gameObject.activeSelf;
+    static bool Crossed(Func<C42_Postman, GameObject> icon) => icon(Find<C42_Postman>("Postman")).transform.GetChild(1).gameObject.activeSelf;
 
     [Fact]
     public void Port_PlayedToThePostman_LoadsTheMarket()
     {
         Load(SceneType.Chapter04_02);
-        Touch(G("Start"));
-        Assert.NotNull(G("IconPapers"));
+        Touch(Find("Start"));
+        Assert.NotNull(Find("IconPapers"));
         Use("QUANERIO_Book_ABC");
-        Assert.True(G("WindowABC") != null && G("IconPapers") == null);
-        C<C42_WindowABC>("ABC").OnButtonClose();
-        Assert.Null(G("WindowABC"));
+        Assert.True(Find("WindowABC") != null && Find("IconPapers") == null);
+        Find<C42_WindowABC>("ABC").OnButtonClose();
+        Assert.Null(Find("WindowABC"));
 
-        Touch(G("Mission"));
-        Assert.NotNull(G("Icon_Mission"));
+        Touch(Find("Mission"));
+        Assert.NotNull(Find("Icon_Mission"));
         GiveBox();
         Assert.True(Has("QUANERIO_BlueFull") && !MovePlayer.IsStop);
         Letters(2, 4, 8);
         Assert.True(Has("QUANERIO_Transport_C") && Has("QUANERIO_Vegetable_B") && Has("QUANERIO_Country_B"));
 
-        Assert.Null(G("Icon_Points"));
-        Touch(G("Postman")); Act();
-        Assert.True(G("Icon_Points") != null && G("IconON") == null && GameManager.SelectedObject == "");
-        Touch(G("Postman"), false);
-        Touch(G("Postman"));
+        Assert.Null(Find("Icon_Points"));
+        Touch(Find("Postman")); Act();
+        Assert.True(Find("Icon_Points") != null && Find("IconON") == null && GameManager.SelectedObject == "");
+        Touch(Find("Postman"), false);
+        Touch(Find("Postman"));
         Use("QUANERIO_Country_B");
-        Assert.True(G("Postman").transform.GetChild(0).GetComponent<Animator>().GetBool("isOk"));
+        Assert.True(Find("Postman").transform.GetChild(0).GetComponent<Animator>().GetBool("isOk"));
         Assert.False(GameScreen.Instance.UI.activeSelf);
         Engine.Run(4);
         Assert.False(Has("QUANERIO_BlueFull") || Has("QUANERIO_Transport_C"));
-        Assert.True(C<Animator>("ShipMachine").GetBool("isOk"));
+        Assert.True(Find<Animator>("ShipMachine").GetBool("isOk"));
         Engine.Run(3);
         Fade();
         Assert.Equal("Chapter04_03", Scene);
@@ -251,25 +251,25 @@ public class Chapter4Tests : World
     {
         Load(SceneType.Chapter04_02);
         GiveBox();
-        Touch(G("Camion")); Act();
-        Assert.True(!MovePlayer.IsStop && G("TruckON") == null);
+        Touch(Find("Camion")); Act();
+        Assert.True(!MovePlayer.IsStop && Find("TruckON") == null);
         Letters(0, 4, 7);
-        GameObject w = G("Worker1");
+        GameObject w = Find("Worker1");
         Touch(w); Use("QUANERIO_Transport_A");
-        Assert.True(G("Icon_Points") != null && Has("QUANERIO_Transport_A"));
+        Assert.True(Find("Icon_Points") != null && Has("QUANERIO_Transport_A"));
         Touch(w); Use("QUANERIO_Book_ABC");
         Assert.Equal("Worker", GameManager.SelectedObject);
         Touch(w, false);
 
-        Touch(G("Postman"));
+        Touch(Find("Postman"));
         Use("QUANERIO_BlueFull");
         Assert.True(Crossed(p => p.Icon_Transport) && !Crossed(p => p.Icon_Vegetable) && Crossed(p => p.Icon_Country));
-        Assert.True(G("Postman").transform.GetChild(0).GetComponent<Animator>().GetBool("isError"));
-        Touch(G("Postman"), false);
+        Assert.True(Find("Postman").transform.GetChild(0).GetComponent<Animator>().GetBool("isError"));
+        Touch(Find("Postman"), false);
 
         Letters(2);
         Assert.True(Has("QUANERIO_Transport_C") && !Has("QUANERIO_Transport_A"));
-        Touch(G("Postman"));
+        Touch(Find("Postman"));
         Use("QUANERIO_Transport_C");
         Assert.True(!Crossed(p => p.Icon_Transport) && Crossed(p => p.Icon_Country));
         Engine.Run(8);
@@ -280,14 +280,14 @@ public class Chapter4Tests : World
 
     #region Chapter04_03
 
-    static C43_WindowOrder Order => C<C43_Salad>("Salad").WindowOrder.GetComponent<C43_WindowOrder>();
-    static C43_WindowSoup Soup => C<C43_Lover>("Lover").WindowSoup.GetComponent<C43_WindowSoup>();
+    static C43_WindowOrder Order => Find<C43_Salad>("Salad").WindowOrder.GetComponent<C43_WindowOrder>();
+    static C43_WindowSoup Soup => Find<C43_Lover>("Lover").WindowSoup.GetComponent<C43_WindowSoup>();
 
     void OpenMarket()
     {
         UnityEngine.Random.InitState(4);
         Load(SceneType.Chapter04_03);
-        Touch(G("Camion")); Act(); Touch(G("Camion"), false);
+        Touch(Find("Camion")); Act(); Touch(Find("Camion"), false);
     }
 
     static void Spell(string word)
@@ -314,67 +314,67 @@ public class Chapter4Tests : World
     {
         OpenMarket();
         Assert.True(Has("QUANERIO_GreenFull") && Has("QUANERIO_RedFull"));
-        Touch(G("Start"));
-        Assert.True(G("IconSalad") != null && G("IconTruck") == null);
-        Touch(G("Start"), false);
+        Touch(Find("Start"));
+        Assert.True(Find("IconSalad") != null && Find("IconTruck") == null);
+        Touch(Find("Start"), false);
 
-        Touch(G("Door01")); Act();
+        Touch(Find("Door01")); Act();
         Assert.True(MovePlayer.IsStop);
         Fade();
         Assert.Equal(new Vector3(-10, 4, 0), Quanerio.transform.position);
         Quanerio.GetComponent<C43_QuanerioAnimations>().OnUsedAnimation_End();
-        Touch(G("Door01"), false);
-        Touch(G("Door02"));
-        Assert.True(string.IsNullOrEmpty(GameManager.SelectedObject) && G("DoorON") == null);
+        Touch(Find("Door01"), false);
+        Touch(Find("Door02"));
+        Assert.True(string.IsNullOrEmpty(GameManager.SelectedObject) && Find("DoorON") == null);
 
-        Touch(G("Salad")); Use("QUANERIO_RedFull");
+        Touch(Find("Salad")); Use("QUANERIO_RedFull");
         foreach (string word in new[] { "LECHUGA", "MANZANA", "PLATANO" }) Spell(word);
         Engine.Step();
         Assert.False(Has("QUANERIO_RedFull"));
         Engine.Run(3);
-        Assert.Null(G("WindowOrder"));
-        Touch(G("Salad"), false);
+        Assert.Null(Find("WindowOrder"));
+        Touch(Find("Salad"), false);
 
-        Touch(G("Lover")); Use("QUANERIO_GreenFull");
+        Touch(Find("Lover")); Use("QUANERIO_GreenFull");
         Drag(1, 2, 7, 2); Drag(2, 2, 2, 8); Drag(1, 8, 7, 8); Drag(5, 1, 5, 7); Drag(6, 3, 6, 10);
         Engine.Step();
         Assert.True(Soup.WordsBack.GetChild(4).gameObject.activeSelf);
         Assert.False(Has("QUANERIO_GreenFull"));
         Engine.Run(3);
-        Assert.Null(G("WindowSoup"));
-        Touch(G("Lover"), false);
-        Touch(G("Lover"));
+        Assert.Null(Find("WindowSoup"));
+        Touch(Find("Lover"), false);
+        Touch(Find("Lover"));
         Assert.NotEqual("Lover", GameManager.SelectedObject);
 
         Engine.Step();
-        Assert.True(G("White") == null && G("White02") != null);
-        Touch(G("White02")); Act();
+        Assert.True(Find("White") == null && Find("White02") != null);
+        Touch(Find("White02")); Act();
         Assert.Equal(4, new SaveManager().CurrentChapter);
         Engine.Run(1.1f);
         Assert.Equal(4, WindowTips.Chapter);
         Fade();
         Assert.Equal("Chapter_End", Scene);
         Engine.Step();
-        Assert.Equal(TranslationManager.Get("Tips.Chapter04.Tip01"), C<WindowTips>("GUI").TextTip.text);
-        C<WindowTips>("GUI").OnButtonContinue();
+        Assert.Equal(TranslationManager.Get("Tips.Chapter04.Tip01"), Find<WindowTips>("GUI").TextTip.text);
+        Find<WindowTips>("GUI").OnButtonContinue();
         Fade();
         Assert.Equal("Tell_Us", Scene);
-        C<WindowTellUs>("GUI").OnButtonContinue();
+        Find<WindowTellUs>("GUI").OnButtonContinue();
         Fade();
         Assert.Equal("Credits", Scene);
 
         Global.LoadScene(SceneType.Chapter04_03);
         Engine.Step(); Engine.Step();
-        Assert.True(G("White") != null && G("White02") == null);
+        Assert.True(Find("White") != null && Find("White02") == null);
     }
 
     [Fact]
     public void WordOrder_AWrongWordNeedsReset()
     {
         OpenMarket();
-        Touch(G("Salad")); Use("QUANERIO_GreenFull");
-        Assert.True(G("WindowOrder") == null && G("Icon_Points") != null);
-        Touch(G("Salad")); Use("QUANERIO_RedFull");
+        Touch(Find("Salad")); Use("QUANERIO_GreenFull");
+        Assert.True(Find("WindowOrder") == null && Find("Icon_Points") != null);
+        Touch(Find("Salad")); Use("QUANERIO_RedFull");
         Spell("AGUHCEL");
         Assert.True(Order.Checks[0].gameObject.activeSelf && Order.Checks[0].sprite.name == "Order3");
         Assert.True(Array.TrueForAll(Order.WordButtons, b => !b.interactable) && Order.ButtonReset.activeSelf);
@@ -392,7 +392,7 @@ public class Chapter4Tests : World
     public void WordSoup_CountsOnlyTheNextWordDraggedFromItsFirstLetter()
     {
         OpenMarket();
-        Touch(G("Lover")); Use("QUANERIO_GreenFull");
+        Touch(Find("Lover")); Use("QUANERIO_GreenFull");
         var data = new PointerEventData { pointerCurrentRaycast = new RaycastResult { gameObject = Letter(1, 2), screenPosition = new Vector2(0, 0) } };
         Soup.OnPointerDown(data);
         data.pointerCurrentRaycast = new RaycastResult { screenPosition = new Vector2(3, 4) };
