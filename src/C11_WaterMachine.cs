@@ -46,15 +46,15 @@ public class C11_WaterMachine : MonoBehaviour {
 				animator.SetBool("isOFF", true);
 				GetComponent<AudioSource>().Stop();
 				Sprinkle.Stop();
-				foreach (Animator list in WaterAnimatorList)
+				foreach (Animator waterAnimator in WaterAnimatorList)
 				{
 					// The sprinkler animators use "IsOff" while this object's animator uses
 					// "isOFF"; each name must match its controller.
-					list.SetBool("IsOff", true);
+					waterAnimator.SetBool("IsOff", true);
 				}
-				foreach (Animator list in PuddleAnimatorList)
+				foreach (Animator puddleAnimator in PuddleAnimatorList)
 				{
-					list.SetBool("IsOff", true);
+					puddleAnimator.SetBool("IsOff", true);
 				}
 				SprinklerBrokenWater.SetActive(false);
 				SprinklerBrokenPuddle.SetActive(false);
