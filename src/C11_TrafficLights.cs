@@ -28,10 +28,10 @@ public class C11_TrafficLights : MonoBehaviour
 
     private void Awake()
     {
-        GameScreen.OnInteraction += GameManager_OnInteraction;
+        GameScreen.OnInteraction += GameScreen_OnInteraction;
     }
 
-    private void GameManager_OnInteraction(string selectedObject)
+    private void GameScreen_OnInteraction(string selectedObject)
     {
         // StopAllCoroutines ends the running LightGreen loop before the red phase so two loops
         // never run at once.
@@ -126,7 +126,7 @@ public class C11_TrafficLights : MonoBehaviour
 
     private void OnDestroy()
     {
-        GameScreen.OnInteraction -= GameManager_OnInteraction;
+        GameScreen.OnInteraction -= GameScreen_OnInteraction;
     }
 
 }
