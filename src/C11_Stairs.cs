@@ -41,7 +41,7 @@ public class C11_Stairs : MonoBehaviour
 				StairsON.SetActive(false);
 
 				// Activamos la velocidad maxima.
-				MovePlayer.SetSpeed(3f);
+				MovePlayer.SetSpeed(C11_Nico.MAX_SPEED);
 
 				// SFX
 				Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Interaction);

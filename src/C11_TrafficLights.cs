@@ -90,7 +90,7 @@ public class C11_TrafficLights : MonoBehaviour
 				IconDangerCar.SetActive(false);
 				MovePlayer.Stop(); 
 				MovePlayer.Block = false;
-				MovePlayer.SetSpeed(3f);
+				MovePlayer.SetSpeed(C11_Nico.MAX_SPEED);
 				GameScreen.Instance.UI.SetActive(true);
 			}
 			// Each car appears with probability 6 in 10, since values 4 to 9 of 0..9 pass.
