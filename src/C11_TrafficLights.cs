@@ -28,10 +28,10 @@ public class C11_TrafficLights : MonoBehaviour
 
     private void Awake()
     {
-        GameScreen.OnInteraction += GameManager_OnInteraction;
+        GameScreen.OnInteraction += GameScreen_OnInteraction;
     }
 
-    private void GameManager_OnInteraction(string selectedObject)
+    private void GameScreen_OnInteraction(string selectedObject)
     {
         // StopAllCoroutines ends the running LightGreen loop before the red phase so two loops
         // never run at once.
@@ -90,7 +90,7 @@ public class C11_TrafficLights : MonoBehaviour
 				IconDangerCar.SetActive(false);
 				MovePlayer.Stop(); 
 				MovePlayer.Block = false;
-				MovePlayer.SetSpeed(3f);
+				MovePlayer.SetSpeed(C11_Nico.MAX_SPEED);
 				GameScreen.Instance.UI.SetActive(true);
 			}
 			// Each car appears with probability 6 in 10, since values 4 to 9 of 0..9 pass.
@@ -126,7 +126,7 @@ public class C11_TrafficLights : MonoBehaviour
 
     private void OnDestroy()
     {
-        GameScreen.OnInteraction -= GameManager_OnInteraction;
+        GameScreen.OnInteraction -= GameScreen_OnInteraction;
     }
 
 }
