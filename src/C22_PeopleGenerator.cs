@@ -42,18 +42,18 @@ public class C22_PeopleGenerator : MonoBehaviour
     private void GeneratePerson()
     {
         // Random.Range with ints excludes the upper bound, so this picks prefabs 01 to 04.
-        string n = Random.Range(1, 5).ToString("D2");
-        GameObject obj = Instantiate(Resources.Load("Prefabs/BadPeople" + n)) as GameObject;
+        string prefabNumber = Random.Range(1, 5).ToString("D2");
+        GameObject person = Instantiate(Resources.Load("Prefabs/BadPeople" + prefabNumber)) as GameObject;
         // A negative x scale mirrors the person to face left; they spawn 5.6 units to the right of
         // the generator.
-        obj.transform.localScale = new Vector3(-0.5f, 0.5f, 1.0f);
-        obj.transform.localPosition = new Vector3(
+        person.transform.localScale = new Vector3(-0.5f, 0.5f, 1.0f);
+        person.transform.localPosition = new Vector3(
             transform.position.x + 5.6f,
             -2.3f,
             -10.0f);
-        obj.GetComponent<C22_People>().IsFixed = false;
+        person.GetComponent<C22_People>().IsFixed = false;
 
         // Order Layer
-        obj.GetComponent<MeshRenderer>().sortingOrder = Random.Range(10, 100);
+        person.GetComponent<MeshRenderer>().sortingOrder = Random.Range(10, 100);
     }
 }
