@@ -44,9 +44,9 @@ public class C23_Elevator : MonoBehaviour
         // player.
         if (GameManager.SelectedObject == "SOFIA_" + transform.name)
         {
-            Vector3 d = this.DoorDestiny.transform.localPosition;
+            Vector3 destinyPos = this.DoorDestiny.transform.localPosition;
             // One unit below the destination's position, keeping the player's own z.
-            Player.localPosition = new Vector3(d.x, d.y - 1, Player.localPosition.z);
+            Player.localPosition = new Vector3(destinyPos.x, destinyPos.y - 1, Player.localPosition.z);
 
             Global.Audio.PlayOneShot(AudioManager.Sounds.FX_C13_Elevator, 0.6f);
             GameManager.SelectedObject = string.Empty;
