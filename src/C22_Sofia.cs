@@ -150,8 +150,8 @@ public class C22_Sofia : MonoBehaviour
         // Side Walks
         if (other.transform.name == "SideWalkL")
         {
-            C22_TrafficLights tf = other.transform.parent.parent.GetComponent<C22_TrafficLights>();
-            if (tf.IsLightGreen)
+            C22_TrafficLights trafficLights = other.transform.parent.parent.GetComponent<C22_TrafficLights>();
+            if (trafficLights.IsLightGreen)
             {
                 MovePlayer.SetSpeed(MAX_SPEED, 0);
             }
@@ -159,8 +159,8 @@ public class C22_Sofia : MonoBehaviour
 
         if (other.transform.name == "SideWalkR")
         {
-            C22_TrafficLights tf = other.transform.parent.parent.GetComponent<C22_TrafficLights>();
-            if (tf.IsLightGreen)
+            C22_TrafficLights trafficLights = other.transform.parent.parent.GetComponent<C22_TrafficLights>();
+            if (trafficLights.IsLightGreen)
             {
                 MovePlayer.SetSpeed(0, MAX_SPEED);
             }
