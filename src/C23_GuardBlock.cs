@@ -9,7 +9,7 @@ public class C23_GuardBlock : MonoBehaviour
 	{
 		if (other.transform.name == "SOFIA")
 		{
-			MovePlayer.SetSpeed(4, 0);
+			MovePlayer.SetSpeed(C23_Sofia.MAX_SPEED, 0);
 		}
 	}
 
@@ -17,7 +17,7 @@ public class C23_GuardBlock : MonoBehaviour
 	{
 		if (other.transform.name == "SOFIA")
 		{
-			MovePlayer.SetSpeed(4);
+			MovePlayer.SetSpeed(C23_Sofia.MAX_SPEED);
 		}
 	}
 }
