@@ -85,7 +85,7 @@ public class C33_ChangeGame : MonoBehaviour {
             case 2:
                 ActualMaxCoins = LEVEL2_OPERATIONS;
                 ActualSolutionValue = LEVEL2_SOLUTION;
-                OperationText.text = LEVEL1_X.ToString() + "-" + LEVEL2_Y.ToString() + "= ";
+                OperationText.text = LEVEL2_X.ToString() + "-" + LEVEL2_Y.ToString() + "= ";
                 break;
             case 3:
                 ActualMaxCoins = LEVEL3_OPERATIONS;
