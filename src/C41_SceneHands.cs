@@ -16,12 +16,11 @@ public class C41_SceneHands : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		BoxType boxColor = this.BoxColor;
-		if (boxColor != BoxType.QUANERIO_Blue)
+		if (this.BoxColor != BoxType.QUANERIO_Blue)
 		{
-			if (boxColor != BoxType.QUANERIO_Green)
+			if (this.BoxColor != BoxType.QUANERIO_Green)
 			{
-				if (boxColor == BoxType.QUANERIO_Red)
+				if (this.BoxColor == BoxType.QUANERIO_Red)
 				{
 					this.animator.SetBool("IsRed", true);
 				}
