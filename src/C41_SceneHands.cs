@@ -36,23 +36,23 @@ public class C41_SceneHands : MonoBehaviour
 		}
 		switch (this.BugType)
 		{
-		case global::BugType.QUANERIO_ShyBug:
+		case BugType.QUANERIO_ShyBug:
 			this.animator.SetBool("IsShy", true);
 			break;
-		case global::BugType.QUANERIO_ScareBug:
+		case BugType.QUANERIO_ScareBug:
 			this.animator.SetBool("IsScared", true);
 			break;
-		case global::BugType.QUANERIO_HappyBug:
+		case BugType.QUANERIO_HappyBug:
 			this.animator.SetBool("IsHappy", true);
 			break;
 		// The lazy bug drives the IsTired parameter.
-		case global::BugType.QUANERIO_LazyBug:
+		case BugType.QUANERIO_LazyBug:
 			this.animator.SetBool("IsTired", true);
 			break;
-		case global::BugType.QUANERIO_AngryBug:
+		case BugType.QUANERIO_AngryBug:
 			this.animator.SetBool("IsAngry", true);
 			break;
-		case global::BugType.QUANERIO_ProudBug:
+		case BugType.QUANERIO_ProudBug:
 			this.animator.SetBool("IsProud", true);
 			break;
 		}
