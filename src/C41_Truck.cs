@@ -23,12 +23,12 @@ public class C41_Truck : MonoBehaviour
         {
             // The check is repeated here because the inventory may change after the player enters
             // the trigger.
-            InventoryItem item1 = InventoryManager.GetItem("QUANERIO_BlueFull");
-            InventoryItem item2 = InventoryManager.GetItem("QUANERIO_GreenFull");
-            InventoryItem item3 = InventoryManager.GetItem("QUANERIO_RedFull");
+            InventoryItem blueCrate = InventoryManager.GetItem("QUANERIO_BlueFull");
+            InventoryItem greenCrate = InventoryManager.GetItem("QUANERIO_GreenFull");
+            InventoryItem redCrate = InventoryManager.GetItem("QUANERIO_RedFull");
 
             // Uses Unity object truthiness, so a missing or destroyed item fails the check.
-            if (item1 && item2 && item3)
+            if (blueCrate && greenCrate && redCrate)
             {
                 Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_Interaction);
                 C41_QuanerioAnimations.Set(C41_AnimationType.Using);
@@ -72,12 +72,12 @@ public class C41_Truck : MonoBehaviour
     {
         if (other.transform.name == "QUANERIO")
         {
-            InventoryItem item1 = InventoryManager.GetItem("QUANERIO_BlueFull");
-            InventoryItem item2 = InventoryManager.GetItem("QUANERIO_GreenFull");
-            InventoryItem item3 = InventoryManager.GetItem("QUANERIO_RedFull");
+            InventoryItem blueCrate = InventoryManager.GetItem("QUANERIO_BlueFull");
+            InventoryItem greenCrate = InventoryManager.GetItem("QUANERIO_GreenFull");
+            InventoryItem redCrate = InventoryManager.GetItem("QUANERIO_RedFull");
 
             // Without all three crates only the boxes hint shows and the truck is not selected.
-            if (item1 && item2 && item3)
+            if (blueCrate && greenCrate && redCrate)
             {
                 Global.Audio.PlayOneShot(AudioManager.Sounds.FX_GUI_ON);
                 GameManager.SelectedObject = "QUANERIO_Truck";
