@@ -147,8 +147,8 @@ public class C41_WindowBughouse : MonoBehaviour {
     /// </summary>
     public void OnFinishButtonPressed(int item) {
         if (item == 8) {
-            foreach (string buttonName in bugsSelected) {
-                InventoryManager.AddItem(buttonName);
+            foreach (string bugName in bugsSelected) {
+                InventoryManager.AddItem(bugName);
             }
         }
 
