@@ -31,8 +31,8 @@ public class C42_Icons : MonoBehaviour {
     /// </summary>
     void Update() {
         if (currentIcon != null && currentIcon.activeInHierarchy) {
-            SpriteRenderer sSprite = currentIcon.transform.GetChild(0).GetComponent<SpriteRenderer>();
-            sSprite.flipX = base.transform.parent.localScale.x < 0;
+            SpriteRenderer iconSprite = currentIcon.transform.GetChild(0).GetComponent<SpriteRenderer>();
+            iconSprite.flipX = base.transform.parent.localScale.x < 0;
         }
     }
 

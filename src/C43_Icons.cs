@@ -23,8 +23,8 @@ public class C43_Icons : MonoBehaviour {
 
     void Update() {
         if (currentIcon != null && currentIcon.activeInHierarchy) {
-            SpriteRenderer sSprite = currentIcon.transform.GetChild(0).GetComponent<SpriteRenderer>();
-            sSprite.flipX = base.transform.parent.localScale.x < 0;
+            SpriteRenderer iconSprite = currentIcon.transform.GetChild(0).GetComponent<SpriteRenderer>();
+            iconSprite.flipX = base.transform.parent.localScale.x < 0;
         }
     }
 
