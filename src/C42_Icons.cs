@@ -32,7 +32,7 @@ public class C42_Icons : MonoBehaviour {
     void Update() {
         if (currentIcon != null && currentIcon.activeInHierarchy) {
             SpriteRenderer iconSprite = currentIcon.transform.GetChild(0).GetComponent<SpriteRenderer>();
-            iconSprite.flipX = base.transform.parent.localScale.x < 0;
+            iconSprite.flipX = transform.parent.localScale.x < 0;
         }
     }
 
