@@ -153,7 +153,6 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         // currentWord is already incremented, so the found word's index is currentWord - 1.
         Transform word = WordsBack.GetChild(currentWord - 1);
         word.gameObject.SetActive(true);
-        word.gameObject.SetActive(true);
         Fruits[currentWord - 1].GetChild(0).GetComponent<Image>().color = Color.white;
         Fruits[currentWord - 1].GetChild(1).gameObject.SetActive(false);
 
