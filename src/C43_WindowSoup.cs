@@ -226,10 +226,10 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     private void SetFruitSelector(int position)
     {
-        Vector2 v2 = FruitSelector.GetComponent<RectTransform>().anchoredPosition;
+        Vector2 anchoredPos = FruitSelector.GetComponent<RectTransform>().anchoredPosition;
         // Centers the marker on the middle fruit: position 0 gives x = -360, position 2 gives 0,
         // position 4 gives 360.
-        FruitSelector.GetComponent<RectTransform>().anchoredPosition = new Vector2((position - 2) * 180, v2.y);
+        FruitSelector.GetComponent<RectTransform>().anchoredPosition = new Vector2((position - 2) * 180, anchoredPos.y);
         FruitSelector.gameObject.SetActive(true);
 
         for (int l = 0; l < Lips.childCount; l++)
