@@ -88,12 +88,12 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     #region INTERFACE
     public void OnPointerDown(PointerEventData data)
     {
-        GameObject obj = data.pointerCurrentRaycast.gameObject;
+        GameObject hitObject = data.pointerCurrentRaycast.gameObject;
         // A press outside any raycast target does not start a drag.
-        if (obj == null)
+        if (hitObject == null)
             return;
 
-        TextMeshProUGUI letter = obj.GetComponent<TextMeshProUGUI>();
+        TextMeshProUGUI letter = hitObject.GetComponent<TextMeshProUGUI>();
         if (letter != null)
         {
             initialSelected = letter;
@@ -109,9 +109,9 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     public void OnPointerUp(PointerEventData data)
     {
-        GameObject obj = data.pointerCurrentRaycast.gameObject;
+        GameObject hitObject = data.pointerCurrentRaycast.gameObject;
         // Releasing over nothing ends the drag with no last letter.
-        TextMeshProUGUI letter = obj != null ? obj.GetComponent<TextMeshProUGUI>() : null;
+        TextMeshProUGUI letter = hitObject != null ? hitObject.GetComponent<TextMeshProUGUI>() : null;
         if (letter != null)
         {
             finalSelected = letter;
