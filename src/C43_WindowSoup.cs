@@ -88,12 +88,12 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
     #region INTERFACE
     public void OnPointerDown(PointerEventData data)
     {
-        GameObject obj = data.pointerCurrentRaycast.gameObject;
+        GameObject hitObject = data.pointerCurrentRaycast.gameObject;
         // A press outside any raycast target does not start a drag.
-        if (obj == null)
+        if (hitObject == null)
             return;
 
-        TextMeshProUGUI letter = obj.GetComponent<TextMeshProUGUI>();
+        TextMeshProUGUI letter = hitObject.GetComponent<TextMeshProUGUI>();
         if (letter != null)
         {
             initialSelected = letter;
@@ -109,9 +109,9 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     public void OnPointerUp(PointerEventData data)
     {
-        GameObject obj = data.pointerCurrentRaycast.gameObject;
+        GameObject hitObject = data.pointerCurrentRaycast.gameObject;
         // Releasing over nothing ends the drag with no last letter.
-        TextMeshProUGUI letter = obj != null ? obj.GetComponent<TextMeshProUGUI>() : null;
+        TextMeshProUGUI letter = hitObject != null ? hitObject.GetComponent<TextMeshProUGUI>() : null;
         if (letter != null)
         {
             finalSelected = letter;
@@ -152,7 +152,6 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
         // currentWord is already incremented, so the found word's index is currentWord - 1.
         Transform word = WordsBack.GetChild(currentWord - 1);
-        word.gameObject.SetActive(true);
         word.gameObject.SetActive(true);
         Fruits[currentWord - 1].GetChild(0).GetComponent<Image>().color = Color.white;
         Fruits[currentWord - 1].GetChild(1).gameObject.SetActive(false);
@@ -227,10 +226,10 @@ public class C43_WindowSoup : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
     private void SetFruitSelector(int position)
     {
-        Vector2 v2 = FruitSelector.GetComponent<RectTransform>().anchoredPosition;
+        Vector2 anchoredPos = FruitSelector.GetComponent<RectTransform>().anchoredPosition;
         // Centers the marker on the middle fruit: position 0 gives x = -360, position 2 gives 0,
         // position 4 gives 360.
-        FruitSelector.GetComponent<RectTransform>().anchoredPosition = new Vector2((position - 2) * 180, v2.y);
+        FruitSelector.GetComponent<RectTransform>().anchoredPosition = new Vector2((position - 2) * 180, anchoredPos.y);
         FruitSelector.gameObject.SetActive(true);
 
         for (int l = 0; l < Lips.childCount; l++)
